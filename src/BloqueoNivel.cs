@@ -1,0 +1,5 @@
+public enum BloqueoNivel {
+    Desbloquiado,
+    NivelAnterior,
+    TotalEstrellas,
+}

@@ -1,0 +1,7 @@
+public enum EstadoCompartir
+{
+    Nada,
+    Compartiendo,
+    Compartido,
+    Fallo
+}

@@ -1,0 +1,21 @@
+namespace GooglePlayGames.BasicApi.Events
+{
+    using UnityEngine;
+    using GooglePlayGames.OurUtils;
+
+    /// <summary>
+    /// Visibility ("state") of an event.
+    /// </summary>
+    public enum EventVisibility
+    {
+        /// <summary>
+        /// The event is hidden (does not appear in UI by default).
+        /// </summary>
+        Hidden = 1,
+
+        /// <summary>
+        /// The event is revealed (appears in default UI).
+        /// </summary>
+        Revealed = 2
+    }
+}

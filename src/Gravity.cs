@@ -1,0 +1,1 @@
+public enum Gravity {UP,DOWN,LEFT,RIGHT}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum Idiomas { Español, Ingles, Frances, Aleman, Italiano }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum TipoCompraDineroReal { Consumible, No_Consumible, Suscripción}

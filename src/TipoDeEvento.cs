@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum TipoDeEvento { CompletarNivel, EstrellasNivel, Dinero, ZenvavoCoint, Nivel, Compras, Fabricados, Manual}

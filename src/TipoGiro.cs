@@ -1,0 +1,1 @@
+public enum TipoGiro {X,Y,Z}

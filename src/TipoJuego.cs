@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum TipoJuego { Normal, Pvp, Tutorial }

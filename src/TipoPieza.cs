@@ -1,0 +1,11 @@
+using UnityEngine;
+/// <summary>
+///  tipos de pieza.
+/// </summary>
+public enum TipoPieza {
+    Motor,
+    Generador,
+    Engranaje,
+    NucleoEnergia,
+    AmplificadorGravedad, 
+}

@@ -1,0 +1,1 @@
+public enum TipoRegalo { Objeto, Dinero, ZenvavoCoint, Vidas }

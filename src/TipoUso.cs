@@ -1,0 +1,4 @@
+public enum TipoUso
+{
+    Todos, Pvp, Pve
+}

@@ -1,0 +1,6 @@
+public enum Tipodebarra{
+    Vertical,
+    Horizontal,
+    Circular,
+    Rellenar,
+}

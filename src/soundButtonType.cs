@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum soundButtonType {
+    FX_ON,
+    FX_OFF,
+    MUSIC_ON,
+    MUSIC_OFF
+}

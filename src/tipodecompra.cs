@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum tipodecompra { Objeto, ZenvavoCoin, Dinero }

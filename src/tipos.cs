@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum tipos { Pieza, Consumible, Material, Asignados, Equipados, DBItem }
