@@ -207,8 +207,8 @@ public class AdminEventos : MonoBehaviour {
             DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarAmeShaCoins(Premios[ID].AmechaCoint,189007);
             if (Premios[ID].Regalo > -1)
             {
-                // Items of type Arma are always added with quantity 0; other items use Cantidad.
-                if (IJ.DataBase[Premios[ID].Regalo].Tipo != TipoObjeto.Arma)
+                // Parts are always added with quantity 0; other items use Cantidad.
+                if (IJ.DataBase[Premios[ID].Regalo].Tipo != tipos.Pieza)
                 {
                     IJ.AgregarObjeto(Premios[ID].Regalo, Premios[ID].Cantidad, 189007);
                 }

@@ -109,34 +109,34 @@ public class BotonConsumible : MonoBehaviour,IBeginDragHandler, IEndDragHandler,
             // cost 30 with stat 10 needs 20 energy.
             if (WC.EnergiaActual >= Consumible.Consumo - IJ.Estatus.Consumo)
             {
-                // Each mode unlocks only some power-up kinds: camouflage stays locked in Creative
-                // and Tutorial, invisibility stays locked in Guerra.
+                // Each mode unlocks only some power-up kinds: rival-only items stay locked in Normal
+                // and Tutorial, items for yourself stay locked in Pvp.
                 switch (WC.Juego)
                 {
-                    case TipoJuego.Creative:
+                    case TipoJuego.Normal:
                         switch (Consumible.Uso)
                         {
-                            case Uso.Nitro:
+                            case TipoUso.Todos:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
-                            case Uso.Camuflaje:
+                            case TipoUso.Pvp:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(true);
                                 break;
-                            case Uso.Invisibilidad:
+                            case TipoUso.Pve:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
                         }
                         break;
-                    case TipoJuego.Guerra:
+                    case TipoJuego.Pvp:
                         switch (Consumible.Uso)
                         {
-                            case Uso.Nitro:
+                            case TipoUso.Todos:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
-                            case Uso.Camuflaje:
+                            case TipoUso.Pvp:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
-                            case Uso.Invisibilidad:
+                            case TipoUso.Pve:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(true);
                                 break;
                         }
@@ -144,13 +144,13 @@ public class BotonConsumible : MonoBehaviour,IBeginDragHandler, IEndDragHandler,
                     case TipoJuego.Tutorial:
                         switch (Consumible.Uso)
                         {
-                            case Uso.Nitro:
+                            case TipoUso.Todos:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
-                            case Uso.Camuflaje:
+                            case TipoUso.Pvp:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(true);
                                 break;
-                            case Uso.Invisibilidad:
+                            case TipoUso.Pve:
                                 (transform.GetChild(0).transform.GetChild(1)).gameObject.SetActive(false);
                                 break;
                         }

@@ -80,7 +80,7 @@ public class BotonCorreo : MonoBehaviour
     {
         switch (correo.Regalo)
         {
-            case Regalo.Objeto:
+            case TipoRegalo.Objeto:
                 Nombre.text = IJ.DataBase[correo.IDObjeto].Nombre[(int)Inventario.Instance.Idioma];
                 Icono.sprite = IJ.ItemIcons[correo.IDObjeto];
 
@@ -95,7 +95,7 @@ public class BotonCorreo : MonoBehaviour
                     Dinero.gameObject.SetActive(false);
                 break;
 
-            case Regalo.Dinero:
+            case TipoRegalo.Dinero:
 
                 if (Icono.gameObject.activeSelf)
                     Icono.gameObject.SetActive(false);
@@ -114,7 +114,7 @@ public class BotonCorreo : MonoBehaviour
                 ImagenDinero.sprite = IJ.gameObject.GetComponent<Tienda>().Dinero;
                 break;
 
-            case Regalo.Dinero_Premium:
+            case TipoRegalo.ZenvavoCoint:
                 if (Icono.gameObject.activeSelf)
                     Icono.gameObject.SetActive(false);
 
@@ -127,7 +127,7 @@ public class BotonCorreo : MonoBehaviour
                 ImagenDinero.sprite = IJ.gameObject.GetComponent<Tienda>().AmechaCoint;
                 break;
 
-            case Regalo.Vidas:
+            case TipoRegalo.Vidas:
                 if (Icono.gameObject.activeSelf)
                     Icono.gameObject.SetActive(false);
 
@@ -152,7 +152,7 @@ public class BotonCorreo : MonoBehaviour
             // An item is claimed only if its category has a free space, or, for consumables and
             // materials, if it already exists and can stack; otherwise notice 1 is shown and the
             // mail is kept.
-            case Regalo.Objeto:
+            case TipoRegalo.Objeto:
 
                 if (IJ.DataBase[correo.IDObjeto].Tipo == tipos.Pieza)
                 {
@@ -192,21 +192,21 @@ public class BotonCorreo : MonoBehaviour
                 }
                 break;
 
-            case Regalo.Dinero:
+            case TipoRegalo.Dinero:
                 DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarDinero(correo.Cantidad, 189007);
                 AC.BorrarCorreo(Slot);
                 DataManager.GameLogic.GoogleManager.Instance.AutoGuardado();
                 Destroy(gameObject);
                 break;
 
-            case Regalo.Dinero_Premium:
+            case TipoRegalo.ZenvavoCoint:
                 DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarAmeShaCoins(correo.Cantidad, 189007);
                 AC.BorrarCorreo(Slot);
                 DataManager.GameLogic.GoogleManager.Instance.AutoGuardado();
                 Destroy(gameObject);
                 break;
 
-            case Regalo.Vidas:
+            case TipoRegalo.Vidas:
                 // Lives cannot be claimed at 10 or more; this returns early, so the buttons are
                 // not rebuilt.
                 if (DataManager.GameLogic.GoogleManager.Instance.Progress.Vidas >= 10)

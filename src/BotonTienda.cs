@@ -98,7 +98,7 @@ public class BotonTienda : MonoBehaviour
 
                                 break;
 
-                            case TipoMoneda.AmechaCoint:
+                            case TipoMoneda.ZenvavoCoint:
 
                                 // Same rule as the gold case, using the AmeshaCoin balance.
                                 if ((int)(DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin / articulo.Precio) > 1 && CambiarCantidad.gameObject.activeSelf)
@@ -116,7 +116,7 @@ public class BotonTienda : MonoBehaviour
 
                         break;
 
-                    case tipodecompra.AmechaCoin:
+                    case tipodecompra.ZenvavoCoin:
                         Nombre.text = "AmechaCoins";
 
                         Icono.enabled = false;
@@ -177,7 +177,7 @@ public class BotonTienda : MonoBehaviour
             {
                 Cantidad.text = "x" + (articulo.Cantidad * CantidadArticulos).ToString();
             }
-            else if (articulo.TipoDeCompra == tipodecompra.AmechaCoin)
+            else if (articulo.TipoDeCompra == tipodecompra.ZenvavoCoin)
             {
                 // Coin packs always show the amount of a single pack, because MultyCompras keeps
                 // their quantity at 1.
@@ -216,7 +216,7 @@ public class BotonTienda : MonoBehaviour
         {
             CantidadArticulos = 1;
         }
-        else if (CantidadArticulos * articulo.Precio > DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin && articulo.Moneda == TipoMoneda.AmechaCoint)
+        else if (CantidadArticulos * articulo.Precio > DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin && articulo.Moneda == TipoMoneda.ZenvavoCoint)
         {
             // If the balance covers one unit or fewer, the quantity stays at 1. Comprar then
             // rejects it with the balance warning.
@@ -243,7 +243,7 @@ public class BotonTienda : MonoBehaviour
         if (articulo.TipoDeCompra == tipodecompra.Objeto)
         {
             // Equipables are limited to one unit per purchase, whatever the slider says.
-            if (IJ.DataBase[articulo.ID].Tipo == tipos.Equipables && CantidadArticulos > 1)
+            if (IJ.DataBase[articulo.ID].Tipo == tipos.Pieza && CantidadArticulos > 1)
             {
 
                 CantidadArticulos = 1;
@@ -303,7 +303,7 @@ public class BotonTienda : MonoBehaviour
                             IJ.Avisos.IniciarAvisos(3);
                         }
                         break;
-                    case TipoMoneda.AmechaCoint:
+                    case TipoMoneda.ZenvavoCoint:
                         if (DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin >= articulo.Precio)
                         {
                             DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarAmeShaCoins(-(int)articulo.Precio, 189007);
@@ -347,7 +347,7 @@ public class BotonTienda : MonoBehaviour
 
 
                     break;
-              case TipoMoneda.AmechaCoint:
+              case TipoMoneda.ZenvavoCoint:
                     if (DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin >= articulo.Precio)
                     {
                         DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarAmeShaCoins(-(int)articulo.Precio, 189007);
@@ -442,7 +442,7 @@ public class BotonTienda : MonoBehaviour
                     // The slider only appears for items the gold balance pays for more than once,
                     // that are not sold for real money, and that are not Equipables. This check
                     // reads the gold balance even for coin-priced items.
-                    if ((int)(DataManager.GameLogic.GoogleManager.Instance.Progress.Dinero / articulo.Precio) > 1 && articulo.Moneda != TipoMoneda.DineroReal && IJ.DataBase[articulo.ID].Tipo != tipos.Equipables)
+                    if ((int)(DataManager.GameLogic.GoogleManager.Instance.Progress.Dinero / articulo.Precio) > 1 && articulo.Moneda != TipoMoneda.DineroReal && IJ.DataBase[articulo.ID].Tipo != tipos.Pieza)
                     {
                         CambiarCantidad.gameObject.SetActive(true);
                     }
@@ -464,7 +464,7 @@ public class BotonTienda : MonoBehaviour
                         DatosObjeto.SetActive(true);
                     }
 
-                    if (IJ.DataBase[articulo.ID].Tipo == tipos.Equipables)
+                    if (IJ.DataBase[articulo.ID].Tipo == tipos.Pieza)
                     {
 
                         // Pieza picks which equipped item, via DatosObjetos, the shop item is
@@ -657,7 +657,7 @@ public class BotonTienda : MonoBehaviour
                 }
                 break;
 
-            case tipodecompra.AmechaCoin:
+            case tipodecompra.ZenvavoCoin:
 
                 if (DatosObjeto.activeSelf == false)
                 {

@@ -72,7 +72,7 @@ public class Fabrica : MonoBehaviour {
 			Nombre.text = string.Empty;
 			ListaIngredientes.text = TextoSeleccionaObjeto[(int)Inventario.Instance.Idioma];
 			
-		}else if(Recetas[Receta].Cantidad>0 && IJ.DatosObjetos(Recetas[Receta].ID, tipos.DBItem).Tipo!= tipos.Ropa)
+		}else if(Recetas[Receta].Cantidad>0 && IJ.DatosObjetos(Recetas[Receta].ID, tipos.DBItem).Tipo!= tipos.Pieza)
 		{
 			// Quality 0..3 maps to white, green, cyan, blue; any other quality leaves the previous
 			// color on Nombre.
@@ -338,7 +338,7 @@ public class Fabrica : MonoBehaviour {
 			}
 			
 			
-			if(IJ.DataBase[Recetas[ID].ID].Tipo == tipos.Ropa)
+			if(IJ.DataBase[Recetas[ID].ID].Tipo == tipos.Pieza)
 			{
 				// Pieza is used as the index of the equipped slot, so the crafted piece is
 				// compared with whatever is worn in the same slot.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Tene.MassiveRoomServer;
 using DataManager.GameLogic;
 
 public class IniciarJuego : MonoBehaviour {

@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using DataManager.GameLogic;
-using Stores;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;

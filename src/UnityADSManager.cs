@@ -266,7 +266,7 @@ public class UnityADSManager : MonoBehaviour
                     //WelvaviaCoin
                     int Welvavia = UnityEngine.Random.Range(1, 5) * 5;
                      // The premium amount is Range(1, 5) * 5, which is 5 to 20 in steps of 5.
-                     DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarWelvaViaCoins(Welvavia,189007);
+                     DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarAmeShaCoins(Welvavia,189007);
                     Debug.Log("Obtuviste " + Welvavia + " Welvavia Coints");
                     // Child 1 of the reward image is shown for this reward and hidden for coins
                     // and items.

@@ -1147,7 +1147,7 @@ public class WinningConditions : MonoBehaviour
             return;
 		if (!MenuPausa.activeSelf)
 		{
-			if (Juego == TipoJuego.Historia || Juego == TipoJuego.Tutorial)
+			if (Juego == TipoJuego.Normal || Juego == TipoJuego.Tutorial)
 			{
 				MenuPausa.SetActive(true);
 				gm.canMove = false;
@@ -1511,7 +1511,7 @@ public class WinningConditions : MonoBehaviour
 	{
 		switch (Juego)
 		{
-			case TipoJuego.Historia:
+			case TipoJuego.Normal:
 				UIObjetos.SetActive(true);
 				break;
 
@@ -1618,7 +1618,7 @@ public class WinningConditions : MonoBehaviour
 		}
 		else
 		{
-            if (Juego == TipoJuego.Historia || Juego == TipoJuego.Tutorial)
+            if (Juego == TipoJuego.Normal || Juego == TipoJuego.Tutorial)
             {
                 if (PVPUI.activeSelf && PVPUI != null)
                 {
@@ -1628,7 +1628,7 @@ public class WinningConditions : MonoBehaviour
                 }
             }
 		}
-        if (Juego == TipoJuego.Historia || Juego == TipoJuego.Tutorial)
+        if (Juego == TipoJuego.Normal || Juego == TipoJuego.Tutorial)
         {
             if (CaramelosRivalUI.activeSelf)
             {
@@ -1906,7 +1906,7 @@ public class WinningConditions : MonoBehaviour
 		{
 			switch (Juego)
 			{
-				case TipoJuego.Historia:
+				case TipoJuego.Normal:
 				case TipoJuego.Pvp:
 					BarraEnergia.ValorMaximo = IJ.Estatus.Energia;
 					BarraEnergia.ValorActual = mEnergiaActual;
@@ -2225,7 +2225,7 @@ public class WinningConditions : MonoBehaviour
 		{
 			VentanaVictoria.SetActive(true);
             VentanaVictoria.GetComponent<VentanaFinal>().Iniciar(estrellas, puntuacion, this, gano);
-			VentanaVictoria.transform.GetChild(2).transform.GetChild(2).gameObject.SetActive((Juego == TipoJuego.Historia && SceneManager.sceneCountInBuildSettings > SceneManager.GetActiveScene().buildIndex +1));
+			VentanaVictoria.transform.GetChild(2).transform.GetChild(2).gameObject.SetActive((Juego == TipoJuego.Normal && SceneManager.sceneCountInBuildSettings > SceneManager.GetActiveScene().buildIndex +1));
 			VentanaVictoria.transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text = "+" + oro.ToString();
             if (Evento >= 0)
             {

@@ -2,7 +2,6 @@ using System;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
 using GooglePlayGames.Native.PInvoke;
-using C = GooglePlayGames.Native.Cwrapper.Types;
 
 namespace GooglePlayGames
 {

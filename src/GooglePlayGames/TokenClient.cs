@@ -1,9 +1,6 @@
 using System;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
-using GooglePlayGames.Native.Cwrapper;
-using GooglePlayGames.OurUtils;
-using Types = GooglePlayGames.Native.Cwrapper.Types;
 
 namespace GooglePlayGames
 {

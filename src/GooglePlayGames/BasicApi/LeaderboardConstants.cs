@@ -1,4 +1,3 @@
-using GooglePlayGames.OurUtils;
 using UnityEngine;
 
 namespace GooglePlayGames.BasicApi

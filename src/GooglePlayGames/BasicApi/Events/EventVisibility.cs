@@ -1,7 +1,6 @@
 namespace GooglePlayGames.BasicApi.Events
 {
     using UnityEngine;
-    using GooglePlayGames.OurUtils;
 
     /// <summary>
     /// Visibility ("state") of an event.

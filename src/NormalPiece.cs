@@ -1,0 +1,4 @@
+/// <summary>A plain coloured piece.</summary>
+public class NormalPiece : PieceDefinition
+{
+}

@@ -1,0 +1,33 @@
+// Stand-in for Unity's UnityEngine.SocialPlatforms interfaces (leaderboard, score, user profile, local user), served by the Google Play Games stand-in.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface IUserProfile
+    {
+        string userName { get; }
+        string id { get; }
+    }
+
+    public interface ILocalUser : IUserProfile
+    {
+        bool authenticated { get; }
+        void Authenticate(Action<bool> callback);
+    }
+
+    public interface IScore
+    {
+        string userID { get; }
+        long value { get; }
+        string formattedValue { get; }
+        int rank { get; }
+    }
+
+    public interface ILeaderboard
+    {
+        string id { get; set; }
+        string title { get; }
+        IScore[] scores { get; }
+        void LoadScores(Action<bool> callback);
+    }
+}
