@@ -28,13 +28,13 @@ public static class Datos
 		return JsonDocument.Parse(File.ReadAllText(Path.Combine(Carpeta, archivo))).RootElement;
 	}
 
-	/// <summary>Sets the fields of o named in e; names o has not are skipped.</summary>
+	/// <summary>Sets the fields of o named in e; names o has not, and component references, are skipped.</summary>
 	public static void Llenar(object o, JsonElement e)
 	{
 		foreach (JsonProperty p in e.EnumerateObject())
 		{
 			FieldInfo f = o.GetType().GetField(p.Name);
-			if (f != null) f.SetValue(o, Valor(f.FieldType, p.Value));
+			if (f != null && !typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(o, Valor(f.FieldType, p.Value));
 		}
 	}
 
@@ -108,10 +108,10 @@ public static class Datos
 			foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				Type t = f.FieldType;
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsNotSerialized || f.GetValue(o) != null) continue;
+				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(o) != null) continue;
 				if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
-				else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+				else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(t) && !t.FullName.StartsWith("System.") && t.GetConstructor(Type.EmptyTypes) != null)
 				{
 					object n = Activator.CreateInstance(t);
 					Serializados(n, prof + 1);

@@ -49,7 +49,7 @@ public class BotonNivel : MonoBehaviour {
             Avance[i] = this.transform.GetChild(2).transform.GetChild(i).transform.GetChild(0).gameObject;
         }
         Estrellas = this.transform.GetChild(3).gameObject;
-        for (int i = 3; i < OnStars.Length; i++)
+        for (int i = 0; i < OnStars.Length; i++)
         {
             OnStars[i] = Estrellas.transform.GetChild(i).transform.GetChild(0).gameObject;
         }
@@ -553,7 +553,7 @@ public class BotonNivel : MonoBehaviour {
             if (SceneManager.GetActiveScene().buildIndex == 0)
             {
                 Inventario.Instance.MenuNivel.transform.GetChild(6).transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().text =
-                GoogleManager.Instance.Progress.GetLevelProgress(Nivel - 1).Score.ToString();
+                GoogleManager.Instance.Progress.GetLevelProgress(Nivel).Score.ToString();
                 if (Inventario.Instance.MenuNivel.transform.GetChild(6).GetComponent<Image>().enabled)
                 {
                     Inventario.Instance.MenuNivel.transform.GetChild(6).GetComponent<Image>().enabled = false;

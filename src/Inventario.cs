@@ -1452,7 +1452,8 @@ public class Inventario : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Only part and equipped kinds clear a slot here. Stats are recomputed before saving.
+	/// Parts and equipped kinds clear a slot; consumables and materials zero the item's count.
+	/// Stats are recomputed before saving.
 	/// </summary>
 	public void DescartarObjeto(int id, tipos t, TipoPieza H)
 	{
@@ -1464,8 +1465,11 @@ public class Inventario : MonoBehaviour
 		{
 			mEquipados[id] = new Item(H);
 		}
+		else
+		{
+			Cantidad[id] = 0;
+		}
 		ActualizarStatus();
-		Cantidad[id] = 0;
 		Guardar();
 	}
 	public void IntercambiarObjeto(Item a, int SlotA, Item b, int SlotB, tipos t)

@@ -78,3 +78,32 @@ public class FormatosGuardadoTests
 		Assert.Equal("x&y&c&d&e", reglas.ReglasString());
 	}
 }
+
+public class ProgresoTests
+{
+	[Fact]
+	public void LosMetodosConClaveSoloActuanConLaDelJuegoYElProgresoSeLeeDeVuelta()
+	{
+		GameProgress progreso = new GameProgress();
+		progreso.CambiarDinero(50, 1);
+		progreso.CambiarAmeShaCoins(5, 1);
+		progreso.ActivarPve(1, true);
+		Assert.Equal(0, progreso.Dinero);
+		Assert.Equal(0, progreso.AmeshaCoin);
+		Assert.False(progreso.Pve);
+		progreso.CambiarDinero(50, 189007);
+		progreso.CambiarAmeShaCoins(5, 189007);
+		progreso.ActivarPve(189007, true);
+		progreso.SetLevelProgress(3, 900, 2);
+		progreso.ActualizarStrings("1#2", "h", "c", "m", "a", "e", "x&y#z", "p", "u");
+
+		GameProgress leido = new GameProgress();
+		leido.CargarDesdeString(progreso.ConvertirAString());
+		Assert.True(leido.Cargo);
+		Assert.Equal(50, leido.Dinero);
+		Assert.Equal(5, leido.AmeshaCoin);
+		Assert.True(leido.Pve);
+		Assert.Equal(900, leido.GetLevelProgress(3).Score);
+		Assert.Equal("x&y#z", leido.Correos);
+	}
+}

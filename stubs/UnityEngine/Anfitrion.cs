@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> rutinas = new List<Coroutine>();
         static readonly List<Pendiente> invocaciones = new List<Pendiente>(), destrucciones = new List<Pendiente>();
         static readonly Dictionary<int, Action> escenas = new Dictionary<int, Action>();
-        static readonly Dictionary<Tuple<Type, string>, MethodInfo> metodos = new Dictionary<Tuple<Type, string>, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly HashSet<KeyCode> teclas = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> teclasPendientes = new HashSet<KeyCode>();
         static bool construyendo;
@@ -99,9 +99,10 @@ namespace UnityEngine
 
             var lista = new List<MonoBehaviour>();
             foreach (GameObject g in objetos)
-                if (Vivo(g)) foreach (Component c in g.componentes) if (c is MonoBehaviour m && m.activado) lista.Add(m);
-            foreach (MonoBehaviour m in lista) if (!m.iniciado && Listo(m)) { m.iniciado = true; Llamar(m, "Start"); }
-            foreach (MonoBehaviour m in lista) if (m.iniciado && Listo(m)) Llamar(m, "Update");
+                if (Vivo(g)) foreach (Component c in g.componentes) if (c is MonoBehaviour m && m.activado && (!m.iniciado || m.update != null)) lista.Add(m);
+            foreach (MonoBehaviour m in lista)
+                if (!m.iniciado && Listo(m)) { m.iniciado = true; m.update = Metodo(m.GetType(), "Update"); Llamar(m, "Start"); }
+            foreach (MonoBehaviour m in lista) if (m.iniciado && m.update != null && Listo(m)) Ejecutar(m, m.update);
 
             Rutinas(false);
             foreach (Pendiente p in Vencidos(invocaciones)) if (!p.o.destruido) Llamar((MonoBehaviour)p.o, p.metodo, true);
@@ -279,13 +280,18 @@ namespace UnityEngine
                 if (avisar) Debug.LogError("Trying to Invoke method: " + m.GetType().Name + "." + nombre + " couldn't be called.");
                 return;
             }
+            Ejecutar(m, mi);
+        }
+
+        static void Ejecutar(MonoBehaviour m, MethodInfo mi)
+        {
             try { mi.Invoke(m, BindingFlags.DoNotWrapExceptions, null, null, null); }
             catch (Exception ex) { Debug.LogError(ex); }
         }
 
         static MethodInfo Metodo(Type t, string nombre)
         {
-            var k = Tuple.Create(t, nombre);
+            var k = (t, nombre);
             MethodInfo mi;
             if (metodos.TryGetValue(k, out mi)) return mi;
             for (Type b = t; mi == null && b != null; b = b.BaseType)

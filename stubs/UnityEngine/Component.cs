@@ -35,6 +35,7 @@ namespace UnityEngine
     {
         // despierto: Awake ran; activado: OnEnable ran since it last became active and enabled; iniciado: Start ran.
         internal bool despierto, activado, iniciado;
+        internal System.Reflection.MethodInfo update;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Anfitrion.Empezar(this, routine); }
         public void StopCoroutine(Coroutine routine) { if (!(routine is null)) routine.terminada = true; }

@@ -30,6 +30,7 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            if (ReferenceEquals(p, padre)) return;
             Vector3 mundo = position;
             bool antes = Anfitrion.Vivo(gameObject);
             if (!(padre is null)) padre.hijos.Remove(this);
