@@ -86,7 +86,7 @@ public static class Escena0
 		GameObject brillo = O("Brillo", g, false);
 		C<Image>(brillo);
 		s.AC = C<Animator>(brillo);
-		s.Estrella = I("Estrella", g);
+		I("Estrella", g);
 		I("Premium", g, false);
 		return s;
 	}
@@ -159,7 +159,6 @@ public static class Escena0
 		tienda.Cantidad = T("Cantidad", bt);
 		tienda.CantidadComprar = T("CantidadComprar", bt);
 		tienda.Precio = T("Precio", bt);
-		tienda.IconoPrecio = I("IconoPrecio", bt);
 		tienda.BotonComprar = O("Comprar", bt, false);
 		tienda.CambiarCantidad = Deslizador("CambiarCantidad", bt, 1, 1, 1);
 		tienda.CambiarCantidad.gameObject.SetActive(false);
@@ -224,13 +223,13 @@ public static class Escena0
 		foreach (string s in new[] { "Piezas", "Consumibles", "Materiales" })
 		{
 			GameObject panel = O(s, mochila);
-			Multi("Titulo", panel, s, s, s, s, s);
+			T("Titulo", panel, s);
 			O("Lista", panel);
 		}
-		ij.ConsumiblesAsignadosUI = O("Objetos", mochila);
+		GameObject objetos = O("Objetos", mochila);
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject g = O("Boton" + i, ij.ConsumiblesAsignadosUI);
+			GameObject g = O("Boton" + i, objetos);
 			BotonConsumible b = C<BotonConsumible>(g);
 			b.ID = i;
 			b.IJ = ij;
@@ -255,6 +254,7 @@ public static class Escena0
 		ij.Nombre = T("Nombre", O("Cuenta", ij.Menu));
 		ij.Foto = I("Foto", ij.Menu);
 		GameObject regalo = O("Regalo", ij.Menu, false);
+		Multi("Texto", regalo, "Regalo", "Gift", "Cadeau", "Geschenk", "Regalo");
 		ij.Botones = O("Botones", raiz);
 
 		ij.MenuNivel = O("MenuNivel", raiz, false);
@@ -361,9 +361,6 @@ public static class Escena0
 		for (int i = 0; i < 8; i++) ij.Avatars.Add(Blanco("Avatar " + i));
 		ij.AvatarVacio = Blanco("Sin avatar");
 		ij.AvatarPrefab = avatar;
-		ij.EstrellaBronce = Blanco("Bronce");
-		ij.EstrellaPlateada = Blanco("Plata");
-		ij.EstrellaDorada = Blanco("Oro");
 		ij.MusicaPvp = new[] { Sonido("Pvp 1"), Sonido("Pvp 2") };
 		ij.UiBeepFx = Sonido("Beep");
 		ij.SlotPrefab = slot.gameObject;
@@ -393,7 +390,7 @@ public static class Escena0
 					if (padre == estrellas) bn.OnStars[i] = luz.gameObject;
 				}
 			}
-			I("Candado", b);
+			C<Image>(Multi("Candado", b, "Bloqueado", "Locked", "Verrouillé", "Gesperrt", "Bloccato").gameObject);
 			GameObject caja = O("Requeridas", b, false);
 			for (int i = 0; i < 3; i++) O("Estrella", caja);
 			T("Cantidad", caja);
@@ -439,8 +436,7 @@ public static class Escena0
 		m.ColoresSlider = Deslizador("SliderColores", cp, 4, 7, 6);
 		m.CantidadColores = T("CantidadColores", cp);
 		m.Cantidaddepuntos = Deslizador("SliderPuntos", cp, 5000, 20000, 10000);
-		m.CantidadPuntosObj = O("CantidadPuntos", cp);
-		m.CantidadPuntosText = T("Texto", m.CantidadPuntosObj);
+		m.CantidadPuntosText = T("CantidadPuntos", cp);
 		m.CompetenciaDeCaramelos = Interruptor("ToggleCaramelos", cp, false);
 		m.CantidadCaremelosObj = O("CantidadCaramelos", cp);
 		m.CantidadPorCaramelos = Deslizador("SliderCaramelos", m.CantidadCaremelosObj, 10, 20, 15);
@@ -450,7 +446,6 @@ public static class Escena0
 		m.CantidadIngredientes = Deslizador("SliderIngredientes", m.CantidadIngredientesObj, 3, 6, 4);
 		m.CantidadIngredientesText = T("Texto", m.CantidadIngredientesObj);
 		m.Invitar = Interruptor("ToggleInvitar", cp, false);
-		m.MensajeCondicionVictoria = O("Condiciones", cp);
 
 		m.RoomUI = ij.RoomUI = O("Sala", mp, false);
 		m.Avatar = I("Avatar", m.RoomUI);

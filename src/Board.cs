@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 /// <summary>One cell of the board: its position, its panel and the piece on it.</summary>
 public class Board
@@ -9,14 +9,18 @@ public class Board
 	public GamePiece piece;
 	public BoardPanel panel = new BoardPanel();
 	public PieceDefinition pd => piece == null ? null : piece.pd;
+	/// <summary>The cell's panel object (with PanelTracker; the cream's look is its child "Crema").</summary>
+	internal GameObject objeto;
 
+	/// <summary>Turns the piece here into that special, keeping the cell filled (nothing is destroyed or scored).</summary>
 	public void convertToSpecialNoDestroy(PieceDefinition especial, int skin)
 	{
-		throw new NotImplementedException("issue 4: Play a level: the match-3 board and the level's jobs");
+		JMFUtils.gm.Poner(this, especial, skin);
 	}
 
+	/// <summary>Destroys the piece here at once (setting off its special); the board then falls and refills.</summary>
 	public void forceDestroyBox()
 	{
-		throw new NotImplementedException("issue 4: Play a level: the match-3 board and the level's jobs");
+		JMFUtils.gm.Romper(this);
 	}
 }

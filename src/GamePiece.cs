@@ -1,7 +1,6 @@
-using System;
 using UnityEngine;
 
-/// <summary>A piece on the board: the cell holding it, its object, its kind and skin.</summary>
+/// <summary>A piece on the board: the cell holding it, its object, its kind and skin (its colour for coloured pieces).</summary>
 public class GamePiece
 {
 	public Board master;
@@ -9,8 +8,15 @@ public class GamePiece
 	public PieceDefinition pd;
 	public int slotNum;
 
+	/// <summary>Takes the piece off its cell and destroys its object; pd becomes null.</summary>
 	public void removePiece()
 	{
-		throw new NotImplementedException("issue 4: Play a level: the match-3 board and the level's jobs");
+		if (master.piece == this)
+		{
+			master.piece = null;
+			master.isFilled = false;
+		}
+		Object.Destroy(thisPiece);
+		pd = null;
 	}
 }

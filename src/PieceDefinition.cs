@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>A kind of piece (a component on GameManager.pieceManager); skin holds one object per colour.</summary>
@@ -9,8 +8,12 @@ public class PieceDefinition : MonoBehaviour
 	public virtual bool isDestructible => true;
 	public virtual bool ignorePopSpecial => false;
 
+	/// <summary>Called as the piece goes (the piece is already off its cell): what a special sets off.</summary>
 	public virtual void onPieceDestroyed(GamePiece gp)
 	{
-		throw new NotImplementedException("issue 4: Play a level: the match-3 board and the level's jobs");
 	}
+
+	protected static GameManager gm => JMFUtils.gm;
+	protected static int X(GamePiece gp) => gp.master.arrayRef[0];
+	protected static int Y(GamePiece gp) => gp.master.arrayRef[1];
 }

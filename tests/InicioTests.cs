@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job J1 through the ejemplo's scene 0, built and driven as the start does.</summary>
+public class InicioTests
+{
+	static void Iniciar()
+	{
+		Anfitrion.Reiniciar();
+		Programa.Registrar();
+		Anfitrion.CargarEscena(0);
+		Anfitrion.Frame();
+	}
+
+	[Fact]
+	public void J1_ElIdiomaElegidoCierraElMenuYSeRecuerda()
+	{
+		Environment.SetEnvironmentVariable("JUEGO_DATOS", Directory.CreateTempSubdirectory().FullName);
+		Iniciar();
+		Assert.True(Inventario.Instance.MenuCambioIdioma.activeSelf);
+
+		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
+		Assert.False(Inventario.Instance.MenuCambioIdioma.activeSelf);
+		Assert.Equal(Idiomas.Ingles, Inventario.Instance.Idioma);
+
+		Iniciar();
+		Assert.False(Inventario.Instance.MenuCambioIdioma.activeSelf);
+		Assert.Equal(Idiomas.Ingles, Inventario.Instance.Idioma);
+	}
+}
