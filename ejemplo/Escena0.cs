@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Escena0
 {
-	static GameObject O(string nombre, GameObject padre = null, bool activo = true)
+	internal static GameObject O(string nombre, GameObject padre = null, bool activo = true)
 	{
 		GameObject g = new GameObject(nombre);
 		if (padre != null) g.transform.SetParent(padre.transform);
@@ -19,26 +19,26 @@ public static class Escena0
 		return g;
 	}
 
-	static T C<T>(GameObject g) where T : Component
+	internal static T C<T>(GameObject g) where T : Component
 	{
 		T c = g.AddComponent<T>();
 		Datos.Serializados(c);
 		return c;
 	}
 
-	static Text T(string nombre, GameObject padre, string texto = "", bool activo = true)
+	internal static Text T(string nombre, GameObject padre, string texto = "", bool activo = true)
 	{
 		Text t = C<Text>(O(nombre, padre, activo));
 		t.text = texto;
 		return t;
 	}
 
-	static Image I(string nombre, GameObject padre, bool activo = true)
+	internal static Image I(string nombre, GameObject padre, bool activo = true)
 	{
 		return C<Image>(O(nombre, padre, activo));
 	}
 
-	static Text Multi(string nombre, GameObject padre, params string[] textos)
+	internal static Text Multi(string nombre, GameObject padre, params string[] textos)
 	{
 		Text t = T(nombre, padre);
 		C<TextoMultiLenguaje>(t.gameObject).Textos = textos;
@@ -61,20 +61,20 @@ public static class Escena0
 		return t;
 	}
 
-	static Sprite Blanco(string nombre)
+	internal static Sprite Blanco(string nombre)
 	{
 		Sprite s = Sprite.Create(null, new Rect(), Vector2.zero);
 		s.name = nombre;
 		return s;
 	}
 
-	static AudioClip Sonido(string nombre)
+	internal static AudioClip Sonido(string nombre)
 	{
 		return new AudioClip { name = nombre, length = 1f };
 	}
 
 	/// <summary>A slot: 0 Objeto (icon, count, extra mark), 1 frame, 2 quality glow, 3 star, 4 premium mark.</summary>
-	static Slots Slot(string nombre, GameObject padre, tipos tipo = tipos.Pieza)
+	internal static Slots Slot(string nombre, GameObject padre, tipos tipo = tipos.Pieza)
 	{
 		GameObject g = O(nombre, padre);
 		C<Image>(g);
@@ -92,7 +92,7 @@ public static class Escena0
 	}
 
 	/// <summary>The dragged icon: image, canvas group, and the count as child 0.</summary>
-	static GameObject Icono(GameObject padre)
+	internal static GameObject Icono(GameObject padre)
 	{
 		GameObject o = O("Objeto", padre);
 		C<Image>(o);
@@ -114,7 +114,7 @@ public static class Escena0
 		return g;
 	}
 
-	static GameObject Prefab(GameObject g)
+	internal static GameObject Prefab(GameObject g)
 	{
 		Datos.Prefabs[g.name] = Anfitrion.Prefab(g);
 		return g;
@@ -351,6 +351,7 @@ public static class Escena0
 		ij.ADSManager = ads;
 
 		FacebookAdmin face = C<FacebookAdmin>(O("Facebook", raiz));
+		face.Descripcion = "Nivel superado";
 		Lobby(raiz, ij, face);
 
 		// Inventario's own values.
@@ -386,7 +387,7 @@ public static class Escena0
 				{
 					Image luz = I("Luz", O(padre == avance ? "Marca" : "Estrella", padre));
 					luz.enabled = false;
-					C<Animation>(luz.gameObject);
+					C<Animation>(luz.gameObject).AgregarClip(padre == avance ? "Avance" : "MiniStar", a => luz.enabled = true);
 					if (padre == estrellas) bn.OnStars[i] = luz.gameObject;
 				}
 			}
@@ -446,6 +447,9 @@ public static class Escena0
 		m.CantidadIngredientes = Deslizador("SliderIngredientes", m.CantidadIngredientesObj, 3, 6, 4);
 		m.CantidadIngredientesText = T("Texto", m.CantidadIngredientesObj);
 		m.Invitar = Interruptor("ToggleInvitar", cp, false);
+		// Buttons that open a panel (UIManager): the lobby from the map, the create-match panel from the lobby.
+		C<UIManager>(O("BotonMultijugador", ij.Botones)).Activar = new[] { m.MenuPrincipal };
+		C<UIManager>(O("BotonCrear", m.MenuPrincipal)).Activar = new[] { cp };
 
 		m.RoomUI = ij.RoomUI = O("Sala", mp, false);
 		m.Avatar = I("Avatar", m.RoomUI);

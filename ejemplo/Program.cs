@@ -12,15 +12,13 @@ using UnityEngine.UI;
 
 public static class Programa
 {
-	public const string Issue4 = "issue 4: Play a level: the match-3 board and the level's jobs (J5, J6, J7, J23)";
-
 	/// <summary>Scene 0 is the map; scenes 1..N are the levels of datos/niveles.json.</summary>
 	public static void Registrar()
 	{
 		int niveles = Datos.Leer("niveles.json").GetArrayLength();
 		Anfitrion.NumeroEscenas = 1 + niveles;
 		Anfitrion.RegistrarEscena(0, Escena0.Construir);
-		for (int i = 1; i <= niveles; i++) Anfitrion.RegistrarEscena(i, () => throw new NotImplementedException(Issue4));
+		for (int i = 1; i <= niveles; i++) { int n = i; Anfitrion.RegistrarEscena(i, () => EscenaNivel.Construir(n)); }
 	}
 
 	public static void Main(string[] args)
@@ -49,11 +47,11 @@ public static class Ordenes
 			{
 				case "pulsar": Pulsar(Objeto(p[1]), p[2], p.Length > 3 ? p[3] : null); break;
 				case "arrastrar": Arrastrar(Objeto(p[1]), Objeto(p[2])); break;
-				case "tocar": Tocar(int.Parse(p[1]), int.Parse(p[2])); break;
+				case "tocar": if (p.Length == 2) Anfitrion.Tocar(Objeto(p[1])); else Tocar(int.Parse(p[1]), int.Parse(p[2])); break;
 				case "tecla": Anfitrion.PulsarTecla((KeyCode)Enum.Parse(typeof(KeyCode), p[1])); break;
 				case "valor": Valor(Objeto(p[1]), p[2]); break;
 				case "ver": Console.Write(Ver(p.Length > 1 ? new List<GameObject> { Objeto(p[1]) } : Anfitrion.Raices, 0)); break;
-				case "tablero": throw new NotImplementedException(Programa.Issue4);
+				case "tablero": Console.Write(JMFUtils.gm != null ? JMFUtils.gm.Tablero() : "no board\n"); break;
 				case "esperar":
 					float s = float.Parse(p[1], CultureInfo.InvariantCulture);
 					if (s >= Anfitrion.Paso) { Anfitrion.Esperar(s); return true; }
@@ -74,9 +72,9 @@ public static class Ordenes
 
 	/// <summary>
 	/// An active object by name, or by path from a root or from any object ("Inventario/Mochila"); a clone
-	/// answers to its prefab's name too.
+	/// answers to its prefab's name too, and a number picks the child at that index ("Tienda/Lista/2").
 	/// </summary>
-	static GameObject Objeto(string nombre)
+	public static GameObject Objeto(string nombre)
 	{
 		string[] partes = nombre.Split('/');
 		GameObject g = Anfitrion.Buscar(nombre);
@@ -84,7 +82,8 @@ public static class Ordenes
 		{
 			g = Anfitrion.Buscar(partes[0]) ?? Anfitrion.Buscar(partes[0] + "(Clone)");
 			for (int i = 1; g != null && i < partes.Length; i++)
-				g = Hijos(g).Find(h => h.activeSelf && (h.name == partes[i] || h.name == partes[i] + "(Clone)"));
+				g = int.TryParse(partes[i], out int n) && n < g.transform.childCount ? g.transform.GetChild(n).gameObject
+					: Hijos(g).Find(h => h.activeSelf && (h.name == partes[i] || h.name == partes[i] + "(Clone)"));
 		}
 		if (g == null) throw new ArgumentException("no active object " + nombre);
 		return g;

@@ -16,6 +16,7 @@ using System;
 /// </summary>
 public class BotonNivel : MonoBehaviour {
 
+    [SerializeField]
     int Nivel;
     public BloqueoNivel Desbloqueo = BloqueoNivel.NivelAnterior;
     private int StarScore;
@@ -359,6 +360,8 @@ public class BotonNivel : MonoBehaviour {
     /// </summary>
     public void ElegirNivel()
     {
+        // ProximoNivel calls this on a fresh clone whose Update has not run: the lock is brought up to date first.
+        ActualizarCandado();
         if (!Candado.gameObject.activeSelf)
         {
             IJ.EsenaSeleccionada = Nivel;

@@ -430,11 +430,6 @@ public class FacebookAdmin : MonoBehaviour {
     private void SubirImagenRetroceso(IResult result)
     {
 
-        /// <summary>
-        /// Oculta Logo
-        /// </summary>
-        Inventario.Instance.WC.VentanaVictoria.transform.GetChild(5).transform.GetChild(2).transform.GetChild(3).gameObject.SetActive(false);
-
         // Compartir set the state to Compartiendo; only these branches move it to Fallo or
         // Compartido, so an empty RawResult without error leaves it in Compartiendo.
         if (result.Cancelled) //cancelo interaccion

@@ -126,10 +126,10 @@ public class GameManager : MonoBehaviour
 		sinPuntos = true;
 	}
 
-	/// <summary>A touch on the board panel at x,y: the first picks a piece, an orthogonal neighbour swaps with it.</summary>
+	/// <summary>A touch on the board panel at x,y (ignored while paused): the first picks a piece, an orthogonal neighbour swaps with it.</summary>
 	public void onPanelClick(int x, int y)
 	{
-		if (!canMove || gameState != GameState.GameActive || !checkedPossibleMove || intercambio != null) return;
+		if (!canMove || Time.timeScale == 0f || gameState != GameState.GameActive || !checkedPossibleMove || intercambio != null) return;
 		Board b = board[x, y];
 		if (elegido != null && elegido != b && Math.Abs(elegido.arrayRef[0] - x) + Math.Abs(elegido.arrayRef[1] - y) == 1)
 		{

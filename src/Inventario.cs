@@ -167,6 +167,7 @@ public class Inventario : MonoBehaviour
 		this.mAvisos = base.GetComponent<Conversaciones>();
 		this.AC = base.GetComponent<AdminCorreo>();
 		this.AE = base.GetComponent<AdminEventos>();
+		base.StartCoroutine(this.ActualizarVidas());
 		if (PlayerPrefs.GetString("Local") == string.Empty && !GoogleManager.Instance.Authenticated)
 		{
 			GoogleManager.Instance.AsignarEstadoCarga("NuevoJuego");
@@ -393,6 +394,8 @@ public class Inventario : MonoBehaviour
 		{
 			this.Menu.SetActive(value: true);
 		}
+		// Back on the map: lives regenerate again.
+		base.StartCoroutine(this.ActualizarVidas());
 		this.ReActivarUI = false;
 	}
 	/// <summary>
@@ -586,7 +589,7 @@ public class Inventario : MonoBehaviour
 			{
 				this.Cerrar();
 			}
-			else if (this.VentanaAvatars.activeSelf)
+			else if (this.VentanaAvatars.transform.parent.gameObject.activeSelf)
 			{
 				Instance.CerrarSeleccionAvatar();
 			}
@@ -807,6 +810,9 @@ public class Inventario : MonoBehaviour
 		while (!GoogleManager.Instance.Progress.VidasIlimitadas && SceneManager.GetActiveScene().buildIndex == 0)
 		{
 			yield return new WaitForSeconds(1f);
+			int vidas = GoogleManager.Instance.Progress.Vidas;
+			AumentarVidas();
+			if (vidas != GoogleManager.Instance.Progress.Vidas) Guardar();
 		}
 	}
 	public void AbrirTableros()
@@ -1208,6 +1214,7 @@ public class Inventario : MonoBehaviour
 		{
 			RecuperarPremiosEventos(GoogleManager.Instance.Progress.Premios);
 		}
+		UltimaVida = DateTime.Parse(GoogleManager.Instance.Progress.UltimaVida);
 		ActualizarStatus();
 		Guardar();
 	}
@@ -1232,6 +1239,9 @@ public class Inventario : MonoBehaviour
 	public void ReiniciarJuego()
 	{
 		UnityEngine.Object.Destroy(Player.gameObject);
+		// The new scene's inventory reads the progress back; this one stops before it could.
+		base.enabled = false;
+		GoogleManager.Instance.Progress.Cargo = true;
 		SceneManager.LoadScene(0);
 	}
 	/// <summary>
@@ -1634,6 +1644,7 @@ public class Inventario : MonoBehaviour
 				Cantidad[receta.Materiales[j].ID]--;
 			}
 		}
+		GoogleManager.Instance.Progress.Fabricados++;
 		if (DataBase[receta.ID].Tipo != tipos.Pieza)
 		{
 			AgregarObjeto(receta.ID, receta.Cantidad, 189007);

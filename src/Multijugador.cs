@@ -1,5 +1,7 @@
-using System;
 using System.Collections.Generic;
+using System.Text;
+using DataManager.GameLogic;
+using GooglePlayGames;
 using GooglePlayGames.BasicApi.Multiplayer;
 
 namespace SistemaMultijugador.GameLogic
@@ -8,23 +10,80 @@ namespace SistemaMultijugador.GameLogic
     /// A head-to-head match between two players: creating or joining it, sending this player's data
     /// and receiving the rival's into GoogleManager. Instance stays null until a match is made.
     /// </summary>
-    public class Multijugador
+    public class Multijugador : RealTimeMultiplayerListener
     {
-        const string Pendiente = "issue 8: Head-to-head matches between two running instances";
-
         public enum RaceState { SettingUp, SetupFailed, Aborted, Playing, Finished }
 
         public static Multijugador Instance { get; private set; }
         public RaceState State { get; private set; }
 
-        public static void CreateQuickGame() { throw new NotImplementedException(Pendiente); }
-        public static void CreateWithInvitationScreen() { throw new NotImplementedException(Pendiente); }
-        public static void AcceptFromInbox() { throw new NotImplementedException(Pendiente); }
-        public static void AcceptInvitation(string invitationId) { throw new NotImplementedException(Pendiente); }
+        // One rival: a match is two players.
+        static Multijugador Nuevo()
+        {
+            Instance = new Multijugador();
+            Instance.State = RaceState.SettingUp;
+            return Instance;
+        }
 
-        public List<Participant> GetRacers() { throw new NotImplementedException(Pendiente); }
-        public void SendData(string datos) { throw new NotImplementedException(Pendiente); }
-        public void Terminado() { throw new NotImplementedException(Pendiente); }
-        public void CleanUp() { throw new NotImplementedException(Pendiente); }
+        public static void CreateQuickGame() { PlayGamesPlatform.Instance.RealTime.CreateQuickGame(1, 1, 0, Nuevo()); }
+        public static void CreateWithInvitationScreen() { PlayGamesPlatform.Instance.RealTime.CreateWithInvitationScreen(1, 1, 0, Nuevo()); }
+        public static void AcceptFromInbox() { PlayGamesPlatform.Instance.RealTime.AcceptFromInbox(Nuevo()); }
+        public static void AcceptInvitation(string invitationId) { PlayGamesPlatform.Instance.RealTime.AcceptInvitation(invitationId, Nuevo()); }
+
+        /// <summary>The participants in the room, this player included: 2 in a match, 1 once the rival left, 0 outside.</summary>
+        public List<Participant> GetRacers()
+        {
+            return Instance == this ? PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants() : new List<Participant>();
+        }
+
+        /// <summary>Sends datos to the rival; string.Empty sends GoogleManager.DatosMultyJugador.</summary>
+        public void SendData(string datos)
+        {
+            if (datos == string.Empty) datos = GoogleManager.Instance.DatosMultyJugador;
+            if (Instance == this && datos != null) PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true, Encoding.UTF8.GetBytes(datos));
+        }
+
+        /// <summary>Leaves the room; Instance stays, Finished, for the callers that still ask it.</summary>
+        public void Terminado()
+        {
+            if (Instance == this) PlayGamesPlatform.Instance.RealTime.LeaveRoom();
+            State = RaceState.Finished;
+        }
+
+        public void CleanUp()
+        {
+            Terminado();
+            if (Instance == this) Instance = null;
+        }
+
+        public void OnRoomConnected(bool success)
+        {
+            State = success ? RaceState.Playing : RaceState.SetupFailed;
+            if (!success) return;
+            GoogleManager.Instance.Conectado = true;
+            foreach (Participant p in GetRacers())
+                if (p.ParticipantId != PlayGamesPlatform.Instance.RealTime.GetSelf().ParticipantId) GoogleManager.Instance.NombreRival = p.DisplayName;
+        }
+
+        public void OnParticipantLeft(Participant participant) { Abandono(); }
+
+        public void OnPeersDisconnected(string[] participantIds) { Abandono(); }
+
+        void Abandono()
+        {
+            if (State == RaceState.Playing) State = RaceState.Aborted;
+        }
+
+        /// <summary>The rival's data, in the '#' fields the lobby and the level send: [8] avatar.</summary>
+        public void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data)
+        {
+            string datos = Encoding.UTF8.GetString(data);
+            GoogleManager.Instance.DatosMultyJugadorRival = datos;
+            foreach (Participant p in GetRacers())
+                if (p.ParticipantId == senderId) GoogleManager.Instance.NombreRival = p.DisplayName;
+            string[] campos = datos.Split('#');
+            int avatar;
+            if (campos.Length > 8 && int.TryParse(campos[8], out avatar)) GoogleManager.Instance.AvatarRival = avatar;
+        }
     }
 }

@@ -172,12 +172,8 @@ public class MultyPlayerManager : MonoBehaviour
             {
                 if (SceneManager.GetActiveScene().buildIndex == 0)
                 {
-                    // Tie-break: the player with the lower number adopts the rival's room, so both
-                    // load the same level. With equal numbers each keeps its own room.
-                    if (Convert.ToInt32(Datos[2]) < Convert.ToInt32(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[2]))
-                    {
+                    // The rival's data now comes from the level: [1] is the room it plays.
                         Tipodejuego = new Room(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[1]);
-                    }
                     RoomAsignada = true;
                     GoogleManager.Instance.DatosMultyJugador = StringArrayJoin(Datos);
                     GoogleManager.Instance.RoomMultyJugador = Tipodejuego.RoomString();
@@ -192,6 +188,8 @@ public class MultyPlayerManager : MonoBehaviour
             if (Datos[0] == "Cliente" && StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[0] == "Servidor" && !RoomAsignada)
             {
                 Tipodejuego = new Room(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[1]);
+                Datos[1] = Tipodejuego.RoomString();
+                GoogleManager.Instance.DatosMultyJugador = StringArrayJoin(Datos);
                 RoomAsignada = true;
                 ContarIniciar = true;
             }
@@ -295,6 +293,8 @@ public class MultyPlayerManager : MonoBehaviour
                 Tipodejuego.RecolectarIngredientes = false;
                 CantidadIngredientesObj.SetActive(false);
             }
+            Datos[1] = Tipodejuego.RoomString();
+            GoogleManager.Instance.DatosMultyJugador = StringArrayJoin(Datos);
         }
     }
     /// <summary>
@@ -559,14 +559,15 @@ public class MultyPlayerManager : MonoBehaviour
         GoogleManager.Instance.DatosMultyJugador = StringArrayJoin(Datos);
     }
     /// <summary>
-    /// The host's room starts from new Room(), and Update fills in the rules from the UI.
+    /// The host's room starts from new Room() with the rolled level and prize, and Update fills in
+    /// the rules from the UI.
     /// </summary>
     public void CrearPartida()
     {
         if (GoogleManager.Instance.Authenticated)
         {
             RoomAsignada = true;
-            Tipodejuego = new Room();
+            Tipodejuego = new Room { ScenaPvp = Tipodejuego.ScenaPvp, Premio = Tipodejuego.Premio };
             CrearPartidaUI.SetActive(false);
             Datos[0] = "Servidor";
             Datos[1] = Tipodejuego.RoomString();

@@ -317,7 +317,7 @@ public class UnityADSManager : MonoBehaviour
             Inventario.Instance.WC.MostrarVentanaFinal(true,
                    PlayerPrefs.GetInt("Puntos"),
                    PlayerPrefs.GetInt("Estrellas"),
-                   SceneManager.GetActiveScene().buildIndex*1);//agregar dinero                    
+                   SceneManager.GetActiveScene().buildIndex*PlayerPrefs.GetInt("Estrellas"));//agregar dinero                    
 
             // Money is the build index times the stars, so level 4 with 3 stars gives 12.
             DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarDinero((SceneManager.GetActiveScene().buildIndex)*PlayerPrefs.GetInt("Estrellas"),189007);

@@ -1187,7 +1187,7 @@ public class WinningConditions : MonoBehaviour
                 ConbertirRestantes = false;//we dont need this convertfunction yet so...
                 CaramelosCongelantes = false;
                 StartCoroutine(CambiarUIObjetoOponente());
-                if (ConseguirCaramelos || RecolectarIngredientes)
+                if (PVPRom.ConseguirCaramelos || PVPRom.RecolectarIngredientes)
                 {
                     StartCoroutine(CambiarUIPvp());
                 }
@@ -2067,7 +2067,7 @@ public class WinningConditions : MonoBehaviour
     {
 		if (Terminado())
         {
-			if (TerminarJuego)
+			if (TerminarJuego && !isGameOver)
             {
                 TerminarJuego = false;
                 StartCoroutine(gameOver());

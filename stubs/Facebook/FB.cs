@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity): a local user logs in and out; photo uploads and app invites are written to files under Application.persistentDataPath/Facebook.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity): a local user logs in and out; photo uploads and app invites are written to files under Application.persistentDataPath/Facebook; only a test may make the next upload answer cancelled or failed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -63,6 +63,14 @@ namespace Facebook.Unity
 
         public static void LogOut() { IsLoggedIn = false; }
 
+        static Resultado siguiente;
+
+        /// <summary>Only a test's own call: the next photo upload answers cancelled by the user, or else failed with an error.</summary>
+        public static void FallarSiguienteEnPrueba(bool cancelado)
+        {
+            siguiente = cancelado ? new Resultado { Cancelled = true } : new Resultado { Error = "error en prueba" };
+        }
+
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
             callback(new Resultado { Url = "https://fb.me/juego", RawResult = "{\"url\":\"https://fb.me/juego\"}" });
@@ -72,6 +80,7 @@ namespace Facebook.Unity
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
         {
             if (!IsLoggedIn) { callback?.Invoke(new Resultado { Error = "not logged in" }); return; }
+            if (siguiente != null) { Resultado r = siguiente; siguiente = null; callback?.Invoke(r); return; }
             if (method != HttpMethod.POST || query != "me/photos" || formData == null || formData.Archivos.Count == 0)
                 throw new NotImplementedException("the Facebook stand-in only serves photo uploads");
             string id = DateTime.Now.Ticks.ToString();

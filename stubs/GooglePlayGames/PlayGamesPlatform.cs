@@ -1,4 +1,4 @@
-// Stand-in for the Google Play Games plugin's PlayGamesPlatform: a local player signs in (name from JUEGO_JUGADOR), saved games and leaderboards are files under Application.persistentDataPath/Google.
+// Stand-in for the Google Play Games plugin's PlayGamesPlatform: a local player signs in (name from JUEGO_JUGADOR), saved games and leaderboards are files under Application.persistentDataPath/Google (leaderboards answer at the next frame, as the service does); real-time multiplayer is SalaTiempoReal.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,6 +33,11 @@ namespace GooglePlayGames
 
         public ILeaderboard CreateLeaderboard() { return new Tablero(); }
 
+        public GooglePlayGames.BasicApi.Multiplayer.SalaTiempoReal RealTime { get; } = new GooglePlayGames.BasicApi.Multiplayer.SalaTiempoReal();
+
+        /// <summary>The one delegate told of the invitations that reach this player while signed in.</summary>
+        public void RegisterInvitationDelegate(InvitationReceivedDelegate deleg) { RealTime.RegistrarDelegado(deleg); }
+
         static string ArchivoTablero(string id) { return Path.Combine(Carpeta("Tableros"), id + ".txt"); }
 
         // Lines "userID<TAB>value", best first.
@@ -60,13 +65,13 @@ namespace GooglePlayGames
 
         public void LoadScores(string leaderboardID, Action<IScore[]> callback)
         {
-            callback(Leer(leaderboardID).ToArray());
+            PlayGamesHelperObject.RunOnGameThread(() => callback(Leer(leaderboardID).ToArray()));
         }
 
         // A local player's id is its name, so every id is its own profile.
         public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
         {
-            callback(userIDs.Select(i => (IUserProfile)new Perfil { id = i, userName = i }).ToArray());
+            PlayGamesHelperObject.RunOnGameThread(() => callback(userIDs.Select(i => (IUserProfile)new Perfil { id = i, userName = i }).ToArray()));
         }
 
         public void ShowLeaderboardUI()
