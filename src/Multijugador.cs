@@ -8,7 +8,8 @@ namespace SistemaMultijugador.GameLogic
 {
     /// <summary>
     /// A head-to-head match between two players: creating or joining it, sending this player's data
-    /// and receiving the rival's into GoogleManager. Instance stays null until a match is made.
+    /// and receiving the rival's into GoogleManager. Instance is null until a match is asked for, and
+    /// again once it is left.
     /// </summary>
     public class Multijugador : RealTimeMultiplayerListener
     {
@@ -17,7 +18,7 @@ namespace SistemaMultijugador.GameLogic
         public static Multijugador Instance { get; private set; }
         public RaceState State { get; private set; }
 
-        // One rival: a match is two players.
+        // A new match, setting up; each call asks the room for one opponent (1, 1).
         static Multijugador Nuevo()
         {
             Instance = new Multijugador();
@@ -43,7 +44,7 @@ namespace SistemaMultijugador.GameLogic
             if (Instance == this && datos != null) PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true, Encoding.UTF8.GetBytes(datos));
         }
 
-        /// <summary>Leaves the room; Instance stays, Finished, for the callers that still ask it.</summary>
+        /// <summary>Leaves the room. Instance stays, Finished, until the room says it was left (next frame).</summary>
         public void Terminado()
         {
             if (Instance == this) PlayGamesPlatform.Instance.RealTime.LeaveRoom();
@@ -63,6 +64,11 @@ namespace SistemaMultijugador.GameLogic
             GoogleManager.Instance.Conectado = true;
             foreach (Participant p in GetRacers())
                 if (p.ParticipantId != PlayGamesPlatform.Instance.RealTime.GetSelf().ParticipantId) GoogleManager.Instance.NombreRival = p.DisplayName;
+        }
+
+        public void OnLeftRoom()
+        {
+            if (Instance == this) Instance = null;
         }
 
         public void OnParticipantLeft(Participant participant) { Abandono(); }

@@ -228,8 +228,8 @@ public class MultyPlayerManager : MonoBehaviour
             }
 
             // When both sides are ready, the level loads without waiting for the countdown.
-            // JuegoComenzado stops a second load on later frames.
-            if (Datos[3] == "Listo")
+            // JuegoComenzado stops a second load on later frames; in the level it no longer applies.
+            if (Datos[3] == "Listo" && SceneManager.GetActiveScene().buildIndex == 0)
             {
                 if (StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[3] == "Listo" || StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[0] == "Jugando")
                 {

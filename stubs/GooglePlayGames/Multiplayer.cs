@@ -5,7 +5,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
     public class Invitation
     {
         public string InvitationId { get; set; }
-        public Participant Inviter { get; set; }
     }
 
     public class Participant
@@ -18,6 +17,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
     public interface RealTimeMultiplayerListener
     {
         void OnRoomConnected(bool success);
+        /// <summary>This player's LeaveRoom is done (told on the next frame).</summary>
+        void OnLeftRoom();
         /// <summary>The other participant left the room.</summary>
         void OnParticipantLeft(Participant participant);
         /// <summary>The connection to these participants was lost.</summary>

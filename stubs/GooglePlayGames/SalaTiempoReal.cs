@@ -99,8 +99,10 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
         public void LeaveRoom()
         {
+            RealTimeMultiplayerListener o = oyente;
             if (conectado && rival != null) par.Enviar("salir");
             Cerrar();
+            if (o != null) pendientes.Add(() => o.OnLeftRoom());
         }
 
         // ---- the stand-in's own part ----
@@ -128,7 +130,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             rival = null;
             oyente = null;
             modo = Modo.Nada;
-            pendientes.Clear();
         }
 
         void Fallar()
@@ -295,7 +296,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
                 {
                     string id = l.Split(' ')[1];
                     if (!vistas.Add(id)) return;
-                    Invitation inv = new Invitation { InvitationId = id, Inviter = new Participant { ParticipantId = "p_1", DisplayName = Resto(l, 2) } };
+                    Invitation inv = new Invitation { InvitationId = id };
                     bandeja.Add(inv);
                     if (modo == Modo.Bandeja) Aceptar(id);
                     else if (delegado != null) delegado(inv, false);
