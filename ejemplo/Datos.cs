@@ -1,6 +1,5 @@
 // Reads datos/ (plain JSON) into the scene's component fields, the way a Unity scene file holds them.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -50,12 +49,6 @@ public static class Datos
 			Array a = Array.CreateInstance(t.GetElementType(), e.GetArrayLength());
 			for (int i = 0; i < a.Length; i++) a.SetValue(Valor(t.GetElementType(), e[i]), i);
 			return a;
-		}
-		if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-		{
-			IList l = (IList)Activator.CreateInstance(t);
-			foreach (JsonElement x in e.EnumerateArray()) l.Add(Valor(t.GetGenericArguments()[0], x));
-			return l;
 		}
 		if (t.IsEnum) return Enum.Parse(t, e.GetString());
 		if (t == typeof(GameObject)) return Prefabs[e.GetString()];

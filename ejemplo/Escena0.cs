@@ -101,15 +101,15 @@ public static class Escena0
 		return o;
 	}
 
-	/// <summary>Seven stat rows: child 0 the value, child 1/child 0 the equipped value when comparar.</summary>
-	static GameObject Estadisticas(string nombre, GameObject padre, bool comparar, bool activo)
+	/// <summary>Seven stat rows, hidden: child 0 the value, child 1/child 0 the equipped value.</summary>
+	static GameObject Estadisticas(string nombre, GameObject padre)
 	{
-		GameObject g = O(nombre, padre, activo);
+		GameObject g = O(nombre, padre, false);
 		foreach (string s in new[] { "Movimientos", "Tiempo", "Espera", "Gravedad", "Consumo", "Energia", "Recarga" })
 		{
 			GameObject fila = O(s, g);
 			T("Valor", fila);
-			if (comparar) T("Equipado", O("Equipado", fila));
+			T("Equipado", O("Equipado", fila));
 		}
 		return g;
 	}
@@ -199,7 +199,7 @@ public static class Escena0
 		T("Descripcion", detalles);
 		T("Nombre", detalles);
 		ij.DatosObjeto = detalles;
-		ij.ObjetoEstatus = Estadisticas("EstatusObjeto", detalles, true, false);
+		ij.ObjetoEstatus = Estadisticas("EstatusObjeto", detalles);
 		ij.ConsumibleEstatus = O("EstatusConsumible", detalles, false);
 		T("Espera", O("Espera", ij.ConsumibleEstatus));
 		T("Consumo", O("Consumo", ij.ConsumibleEstatus));
@@ -320,7 +320,7 @@ public static class Escena0
 		// The factory: its children open and close together; Ventana/Recetas/Lista gets the recipe buttons.
 		GameObject fg = O("Fabrica", raiz);
 		Fabrica fb = C<Fabrica>(fg);
-		ij.FB = ij.fabrica = fb;
+		ij.FB = fb;
 		fb.IJ = ij;
 		fb.SeleccionObjetos = O("Recetas", O("Ventana", fg, false), false);
 		fb.Botones = O("Lista", fb.SeleccionObjetos);
@@ -352,7 +352,7 @@ public static class Escena0
 
 		FacebookAdmin face = C<FacebookAdmin>(O("Facebook", raiz));
 		face.Descripcion = "Nivel superado";
-		Lobby(raiz, ij, face);
+		Lobby(raiz, ij);
 
 		// Inventario's own values.
 		ij.DataBase = Datos.Objetos();
@@ -422,11 +422,10 @@ public static class Escena0
 	}
 
 	/// <summary>The head-to-head lobby on "MultyPlayer": main menu, game settings and the room.</summary>
-	static void Lobby(GameObject raiz, Inventario ij, FacebookAdmin face)
+	static void Lobby(GameObject raiz, Inventario ij)
 	{
 		GameObject mp = O("MultyPlayer", raiz);
 		MultyPlayerManager m = C<MultyPlayerManager>(mp);
-		m.FB = face;
 		m.IJ = ij;
 		m.MenuPrincipal = ij.MenuMultijugador = O("Multijugador", mp, false);
 		MultyMenuEvents ev = C<MultyMenuEvents>(m.MenuPrincipal);

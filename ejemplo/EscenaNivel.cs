@@ -33,9 +33,9 @@ public static class EscenaNivel
 	}
 
 	/// <summary>A bar: BarManager easing ImagenBarra (child 0) with its percentage as child 1.</summary>
-	static BarManager Barra(string nombre, GameObject padre, bool activo = true)
+	static BarManager Barra(string nombre, GameObject padre)
 	{
-		GameObject g = O(nombre, padre, activo);
+		GameObject g = O(nombre, padre);
 		BarManager b = C<BarManager>(g);
 		b.Tipo = Tipodebarra.Horizontal;
 		b.Suavizar = 0.1f;
@@ -48,16 +48,11 @@ public static class EscenaNivel
 	/// <summary>A goal holder (candy or ingredient, whose bar is full at 1): image, child 0 the bar's image; the bar on the root.</summary>
 	static GameObject Meta(string nombre, float maximo)
 	{
-		GameObject g = O(nombre);
-		C<Image>(g);
-		BarManager b = C<BarManager>(g);
+		BarManager b = Barra(nombre, null);
+		C<Image>(b.gameObject);
 		b.Tipo = Tipodebarra.Vertical;
 		b.ValorMaximo = maximo;
-		b.Suavizar = 0.1f;
-		b.ImagenBarra = I("Barra", g);
-		b.MostrarTexto = true;
-		b.Texto = T("Porcentaje", g);
-		return Anfitrion.Prefab(g);
+		return Anfitrion.Prefab(b.gameObject);
 	}
 
 	static GameObject Rejilla(string nombre, GameObject padre)
@@ -153,14 +148,13 @@ public static class EscenaNivel
 		GameManager gm = gmp.AddComponent<GameManager>();
 		gm.boardWidth = gm.boardHeight = 8;
 		gm.pieceManager = piezas;
-		// Creams: a centre block, two hits in its middle; any level may say its own "cremas".
+		// Creams: a centre block, two hits in its middle.
 		gm.cremas = new int[64];
 		for (int x = 2; x < 6; x++)
 			for (int y = 2; y < 6; y++) gm.cremas[x + y * 8] = x > 2 && x < 5 && y > 2 && y < 5 ? 2 : 1;
 		GameObject crema = O("Crema");
 		C<DesactivarCremas>(crema);
 		gm.cremaPrefab = Anfitrion.Prefab(crema);
-		Datos.Llenar(gm, datos);
 		WinningConditions wc = C<WinningConditions>(gmp);
 		Datos.Llenar(wc, datos);
 		DropManager dm = C<DropManager>(gmp);
@@ -300,7 +294,6 @@ public static class EscenaNivel
 		df.Ingredientes = Fila("Ingredientes", metas, false, out df.IngredientesSprite);
 		df.Vidas = T("Cantidad", O("Fila", O("Vidas", d)));
 		botones = O("Botones", d);
-		O("Inicio", botones);
 		df.ReiniciarNivel = O("Repetir", botones);
 		df.ProximoNivel = O("Proximo", botones, false);
 		Multi("Texto", C<SaltarConAds>(O("Boton", O("Saltar", botones))).gameObject, "Saltar", "Skip", "Passer", "Überspringen", "Salta");
@@ -319,11 +312,9 @@ public static class EscenaNivel
 		wc.PanelCongelado.AgregarClip("Congelar", false, a => fill.fillAmount = 0);
 		wc.BombaHumo = O("BombaHumo", ui, false);                                                      // 11
 		wc.Ventilador = O("Ventilador", ui, false);                                                    // 12
-		wc.GameOverMessage = O("GameOver", ui, false);                                                 // 13
+		O("GameOver", ui, false);                                                                      // 13
 		GameObject menuCompartir = O("MenuCompartir", ui, false);                                      // 14
 		T("Texto", menuCompartir, "Share");
 		I("Captura", menuCompartir);
-		O("Compartir", menuCompartir);
-		O("Cerrar", menuCompartir);
 	}
 }

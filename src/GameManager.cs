@@ -41,8 +41,8 @@ public class GameManager : MonoBehaviour
 	public AnimManager animScript;
 	/// <summary>Cream durability per cell, index x + y * boardWidth (0 or missing: no cream); used when WinningConditions.Cremas.</summary>
 	public int[] cremas;
-	/// <summary>Optional looks: a cell panel (PanelTracker is added) and the cream laid on it (with DesactivarCremas).</summary>
-	public GameObject panelPrefab, cremaPrefab;
+	/// <summary>Optional look of the cream laid on a cell panel (with DesactivarCremas).</summary>
+	public GameObject cremaPrefab;
 
 	const int PuntosPorPieza = 20;
 	NormalPiece normal;
@@ -92,11 +92,11 @@ public class GameManager : MonoBehaviour
 			for (int x = 0; x < boardWidth; x++) wc.treasureGoal.Add(new Vector2(x, 0));
 		foreach (Board b in board)
 		{
-			GameObject p = panelPrefab != null ? Instantiate(panelPrefab) : new GameObject();
+			GameObject p = new GameObject();
 			p.name = "Panel " + b.arrayRef[0] + "," + b.arrayRef[1];
 			p.transform.SetParent(transform, false);
 			p.transform.localPosition = Posicion(b.arrayRef[0], b.arrayRef[1]) + new Vector3(0, 0, 1);
-			(p.GetComponent<PanelTracker>() ?? p.AddComponent<PanelTracker>()).arrayRef = b.arrayRef;
+			p.AddComponent<PanelTracker>().arrayRef = b.arrayRef;
 			b.objeto = p;
 			if (!wc.Cremas) b.panel.pi.RemoveAll(i => i.pnd is ShadedPanel);
 			else if (cremaPrefab != null && b.panel.pi.Count > 0)
@@ -166,7 +166,6 @@ public class GameManager : MonoBehaviour
 				yield return Esperar(gravityDropSpeed);
 				continue;
 			}
-			foreach (Board b in board) b.isFalling = false;
 			if (Hueco())
 			{
 				// Appear mode: new pieces show up in the empty cells once the rest has fallen.

@@ -89,11 +89,6 @@ public class Tienda : MonoBehaviour, IStoreListener
 		Controlador = controller;
 	}
 
-	public void OnInitializeFailed(InitializationFailureReason error)
-	{
-		Debug.Log("Tienda sin iniciar: " + error);
-	}
-
 	/// <summary>A paid purchase grants its article and counts in Progress.Compras.</summary>
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
 	{

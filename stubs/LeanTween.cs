@@ -1,7 +1,7 @@
-// Stand-in for the LeanTween tweening library (not served here): scale(...).setEase(...) moves an object's localScale to a target over a time, through the engine's frames.
+// Stand-in for the LeanTween tweening library (not served here): scale(...).setEase(easeOutBounce) moves an object's localScale to a target over a time, bouncing in, through the engine's frames.
 using UnityEngine;
 
-public enum LeanTweenType { linear, easeOutBounce }
+public enum LeanTweenType { easeOutBounce }
 
 public static class LeanTween
 {
@@ -20,15 +20,15 @@ public class LTDescr : MonoBehaviour
 {
     internal Vector3 Desde, Hasta;
     internal float Duracion, Pasado;
-    LeanTweenType curva = LeanTweenType.linear;
 
-    public LTDescr setEase(LeanTweenType ease) { curva = ease; return this; }
+    // easeOutBounce is the only curve served.
+    public LTDescr setEase(LeanTweenType ease) { return this; }
 
     void Update()
     {
         Pasado += Time.deltaTime;
         float t = Duracion > 0 ? System.Math.Min(Pasado / Duracion, 1f) : 1f;
-        transform.localScale = Desde + (Hasta - Desde) * (curva == LeanTweenType.easeOutBounce ? Rebote(t) : t);
+        transform.localScale = Desde + (Hasta - Desde) * Rebote(t);
         if (t >= 1f) Destroy(this);
     }
 

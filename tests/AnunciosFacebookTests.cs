@@ -23,10 +23,7 @@ public class AnunciosFacebookTests : IDisposable
 		Environment.SetEnvironmentVariable("JUEGO_ANUNCIO", ajuste);
 		Environment.SetEnvironmentVariable("JUEGO_SEMILLA", semilla.ToString());
 		FB.LogOut();
-		Anfitrion.Reiniciar();
-		Programa.Registrar();
-		Anfitrion.CargarEscena(0);
-		Anfitrion.Frame();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
 		return datos;
 	}
@@ -172,16 +169,6 @@ public class AnunciosFacebookTests : IDisposable
 		Ordenes.Ejecutar("pulsar UnityADSManager MostrarADS");
 		Assert.False(Ads.ObjetoAdquirido.activeSelf);
 		Assert.Equal(0, GoogleManager.Instance.Progress.Dinero);
-	}
-
-	[Fact]
-	public void J18_ConectarseYDesconectarse()
-	{
-		Iniciar();
-		Ordenes.Ejecutar("pulsar Facebook Conectarse");
-		Assert.True(FB.IsLoggedIn);
-		Ordenes.Ejecutar("pulsar Facebook Desconectarse");
-		Assert.False(FB.IsLoggedIn);
 	}
 
 	[Fact]

@@ -17,15 +17,6 @@ public class GoogleTests : IDisposable
 		Environment.SetEnvironmentVariable("JUEGO_JUGADOR", null);
 	}
 
-	/// <summary>A start of scene 0 on the data folder, as the ejemplo does.</summary>
-	static void Iniciar()
-	{
-		Anfitrion.Reiniciar();
-		Programa.Registrar();
-		Anfitrion.CargarEscena(0);
-		Anfitrion.Frame();
-	}
-
 	/// <summary>A fresh data folder, the language chosen and the new game's save written.</summary>
 	void JuegoNuevo()
 	{
@@ -33,7 +24,7 @@ public class GoogleTests : IDisposable
 		Environment.SetEnvironmentVariable("JUEGO_DATOS", datos);
 		Environment.SetEnvironmentVariable("JUEGO_JUGADOR", "Ana");
 		PlayGamesPlatform.Instance.SignOut();
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
 		Ordenes.Ejecutar("esperar 2");
 	}
@@ -70,7 +61,7 @@ public class GoogleTests : IDisposable
 		Ordenes.Ejecutar("pulsar Inventario Equipamentosbasicos");
 		Ordenes.Ejecutar("pulsar Inventario Guardar");
 
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("esperar 2");
 		Assert.False(Inventario.Instance.Dialogos.activeSelf);
 		Assert.Equal(100, Inventario.Instance.Estatus.Energia);
@@ -100,7 +91,7 @@ public class GoogleTests : IDisposable
 
 		// 7 lives, 2000 s since the last life: two come back and the other 200 s count toward the next.
 		CambiarGuardado(7, 2000);
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("esperar 1.5");
 		Assert.Equal(9, GoogleManager.Instance.Progress.Vidas);
 		JsonNode d = JsonNode.Parse(File.ReadAllText(Local));
@@ -108,7 +99,7 @@ public class GoogleTests : IDisposable
 		Assert.InRange((DateTime.Now - DateTime.Parse((string)d["UltimaVida"])).TotalSeconds, 199, 203);
 
 		// The time of the last life is read back: a restart gives nothing more.
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("esperar 1.5");
 		Assert.Equal(9, GoogleManager.Instance.Progress.Vidas);
 	}
@@ -118,7 +109,7 @@ public class GoogleTests : IDisposable
 	{
 		JuegoNuevo();
 		CambiarGuardado(9, 5000);
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("esperar 1.5");
 		Assert.Equal(10, GoogleManager.Instance.Progress.Vidas);
 
@@ -157,7 +148,7 @@ public class GoogleTests : IDisposable
 		Ordenes.Ejecutar("esperar 2");
 		Ordenes.Ejecutar("tecla Escape");
 
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("esperar 1");
 		Ordenes.Ejecutar("pulsar Inventario ConectarGoogle");
 		Ordenes.Ejecutar("esperar 0.1");

@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>Job J1 through the ejemplo's scene 0, built and driven as the start does.</summary>
 public class InicioTests
 {
-	static void Iniciar()
+	/// <summary>A start of scene 0 on the data folder JUEGO_DATOS names, as the ejemplo does.</summary>
+	internal static void Iniciar()
 	{
 		Anfitrion.Reiniciar();
 		Programa.Registrar();

@@ -12,19 +12,11 @@ public class MenuTests
 	static Inventario IJ => Inventario.Instance;
 	static GameProgress P => GoogleManager.Instance.Progress;
 
-	static void Iniciar()
-	{
-		Anfitrion.Reiniciar();
-		Programa.Registrar();
-		Anfitrion.CargarEscena(0);
-		Anfitrion.Frame();
-	}
-
 	/// <summary>A new game in English with notice 0 closed.</summary>
 	static void Nuevo()
 	{
 		Environment.SetEnvironmentVariable("JUEGO_DATOS", Directory.CreateTempSubdirectory().FullName);
-		Iniciar();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
 		Ordenes.Ejecutar("esperar 2.5");
 		Ordenes.Ejecutar("pulsar Inventario Conversaciones.SeguirAvisos");
@@ -191,7 +183,7 @@ public class MenuTests
 		Assert.Equal(100, P.AmeshaCoin);
 		Assert.Equal(1, P.Compras);
 		Assert.Null(Dialogo());
-		Iniciar();
+		InicioTests.Iniciar();
 		Assert.Equal(1, P.Compras);
 	}
 
@@ -309,7 +301,7 @@ public class MenuTests
 		Assert.Null(Dialogo());
 		Assert.Equal(3, IJ.Cantidad[0]);
 
-		Iniciar();
+		InicioTests.Iniciar();
 		O("esperar 4");
 		Assert.Null(Dialogo());
 		Assert.Equal(3, IJ.Cantidad[0]);
@@ -340,7 +332,7 @@ public class MenuTests
 		Assert.Equal(3, P.Foto);
 		Assert.False(IJ.VentanaAvatars.transform.parent.gameObject.activeSelf);
 		Assert.Equal("Avatar 3", IJ.Foto.sprite.name);
-		Iniciar();
+		InicioTests.Iniciar();
 		Assert.Equal(3, P.Foto);
 	}
 
@@ -351,7 +343,7 @@ public class MenuTests
 		O("pulsar Inventario MenuOpciones", "valor Musica 0.3", "valor EfectosActivos false", "esperar 0.1");
 		Assert.Equal(0.3f, AudioManager.Instance.BGM.volume);
 		Assert.Equal(0f, AudioManager.Instance.SFX.volume);
-		Iniciar();
+		InicioTests.Iniciar();
 		O("esperar 0.1");
 		Assert.Equal(0.3f, AudioManager.Instance.BGMSlider.value);
 		Assert.Equal(0.3f, AudioManager.Instance.BGM.volume);

@@ -64,10 +64,7 @@ public class MultijugadorTests : IDisposable
 		Environment.SetEnvironmentVariable("JUEGO_DATOS", Directory.CreateTempSubdirectory().FullName);
 		Environment.SetEnvironmentVariable("JUEGO_JUGADOR", "Ana");
 		PlayGamesPlatform.Instance.SignOut();
-		Anfitrion.Reiniciar();
-		Programa.Registrar();
-		Anfitrion.CargarEscena(0);
-		Anfitrion.Frame();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
 		Ordenes.Ejecutar("esperar 2");
 		Ordenes.Ejecutar("tecla Escape");
@@ -215,7 +212,7 @@ public class MultijugadorTests : IDisposable
 
 		MultyPlayerManager m = Anfitrion.Buscar("MultyPlayer").GetComponent<MultyPlayerManager>();
 		GoogleManager g = GoogleManager.Instance;
-		string propia = Campo(g.DatosMultyJugador, 1), ajena = "5&6000&False&True&12&False&0&5&21";
+		string propia, ajena = "5&6000&False&True&12&False&0&5&21";
 
 		// A client takes the host's room and sends it as its own, so any later tie-break agrees.
 		g.DatosMultyJugadorRival = "Servidor#" + ajena + "#7########";

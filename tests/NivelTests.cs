@@ -16,13 +16,9 @@ public class NivelTests
 	{
 		Environment.SetEnvironmentVariable("JUEGO_DATOS", Directory.CreateTempSubdirectory().FullName);
 		Environment.SetEnvironmentVariable("JUEGO_SEMILLA", "7");
-		Anfitrion.Reiniciar();
-		Programa.Registrar();
-		Anfitrion.CargarEscena(0);
-		Anfitrion.Frame();
+		InicioTests.Iniciar();
 		Ordenes.Ejecutar("pulsar Inventario CambiarIdioma 1");
 		for (int i = 1; i < nivel; i++) GoogleManager.Instance.Progress.SetLevelProgress(i, 1, 3);
-		GoogleManager.Instance.Progress.SetLevelProgress(0, 1, 3 * (nivel - 1));
 		Ordenes.Ejecutar("pulsar Nivel" + nivel + " ElegirNivel");
 		Ordenes.Ejecutar("pulsar Inventario CambiarNivel");
 		Ordenes.Ejecutar("esperar 0.5");

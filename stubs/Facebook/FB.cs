@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { POST }
 
     public delegate void InitDelegate();
     public delegate void HideUnityDelegate(bool isUnityShown);
@@ -34,7 +34,6 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; private set; }
 
         static string Carpeta()
@@ -44,9 +43,8 @@ namespace Facebook.Unity
             return c;
         }
 
-        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
+        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
-            IsInitialized = true;
             onInitComplete?.Invoke();
         }
 
@@ -57,9 +55,9 @@ namespace Facebook.Unity
             callback?.Invoke(new Resultado { RawResult = "{\"name\":\"" + (string.IsNullOrEmpty(nombre) ? "Jugador" : nombre) + "\"}" });
         }
 
-        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null) { LogIn(callback); }
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) { LogIn(callback); }
 
-        public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null) { LogIn(callback); }
+        public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) { LogIn(callback); }
 
         public static void LogOut() { IsLoggedIn = false; }
 
@@ -77,11 +75,11 @@ namespace Facebook.Unity
         }
 
         // Only a photo upload is served: the posted image goes to foto_<id>.jpg and its message to foto_<id>.txt.
-        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, WWWForm formData)
         {
             if (!IsLoggedIn) { callback?.Invoke(new Resultado { Error = "not logged in" }); return; }
             if (siguiente != null) { Resultado r = siguiente; siguiente = null; callback?.Invoke(r); return; }
-            if (method != HttpMethod.POST || query != "me/photos" || formData == null || formData.Archivos.Count == 0)
+            if (query != "me/photos" || formData == null || formData.Archivos.Count == 0)
                 throw new NotImplementedException("the Facebook stand-in only serves photo uploads");
             string id = DateTime.Now.Ticks.ToString();
             foreach (KeyValuePair<string, byte[]> archivo in formData.Archivos.Values)
@@ -95,7 +93,7 @@ namespace Facebook.Unity
         public static class Mobile
         {
             // Each invite is a line of Invitaciones.txt: time, app link, preview image.
-            public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl = null, FacebookDelegate<IAppInviteResult> callback = null)
+            public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl, FacebookDelegate<IAppInviteResult> callback)
             {
                 File.AppendAllText(Path.Combine(Carpeta(), "Invitaciones.txt"), DateTime.Now.ToString("s") + "\t" + appLinkUrl + "\t" + previewImageUrl + "\n");
                 callback?.Invoke(new Resultado { RawResult = "{\"didComplete\":true}" });

@@ -48,7 +48,6 @@ namespace GooglePlayGames
             List<Puntaje> lista = File.ReadAllLines(archivo).Select(l => l.Split('\t'))
                 .Select(c => new Puntaje { userID = c[0], value = long.Parse(c[1]) })
                 .OrderByDescending(p => p.value).ToList();
-            for (int i = 0; i < lista.Count; i++) lista[i].rank = i + 1;
             return lista;
         }
 
@@ -71,7 +70,7 @@ namespace GooglePlayGames
         // A local player's id is its name, so every id is its own profile.
         public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
         {
-            PlayGamesHelperObject.RunOnGameThread(() => callback(userIDs.Select(i => (IUserProfile)new Perfil { id = i, userName = i }).ToArray()));
+            PlayGamesHelperObject.RunOnGameThread(() => callback(userIDs.Select(i => (IUserProfile)new Perfil { userName = i }).ToArray()));
         }
 
         public void ShowLeaderboardUI()
@@ -80,7 +79,8 @@ namespace GooglePlayGames
             {
                 string id = Path.GetFileNameWithoutExtension(archivo);
                 Debug.Log("Tablero " + id);
-                foreach (Puntaje p in Leer(id)) Debug.Log("#" + p.rank + " " + p.userID + " " + p.formattedValue);
+                List<Puntaje> lista = Leer(id);
+                for (int i = 0; i < lista.Count; i++) Debug.Log("#" + (i + 1) + " " + lista[i].userID + " " + lista[i].formattedValue);
             }
         }
 
@@ -108,7 +108,6 @@ namespace GooglePlayGames
             public string userID { get; set; }
             public long value { get; set; }
             public string formattedValue { get { return value.ToString(); } }
-            public int rank { get; set; }
         }
 
         class Tablero : ILeaderboard

@@ -210,8 +210,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         internal void Sondear()
         {
             foreach (Action a in pendientes.ToArray()) { pendientes.Remove(a); a(); }
-            if (escucha != null)
-                while (escucha != null && escucha.Pending()) entrantes.Add(new Conexion(escucha.AcceptSocket()));
+            while (escucha != null && escucha.Pending()) entrantes.Add(new Conexion(escucha.AcceptSocket()));
             foreach (Conexion c in entrantes.ToArray()) Recibir(c);
             if (par != null && !conectado) Respuesta();
             else if (conectado && rival != null) Mensajes();

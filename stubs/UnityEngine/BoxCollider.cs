@@ -1,9 +1,8 @@
-// Stand-in for Unity's BoxCollider: holds its box; there is no physics here (touches are sent by the host).
+// Stand-in for Unity's BoxCollider: holds its centre; there is no physics here (touches are sent by the host).
 namespace UnityEngine
 {
     public class BoxCollider : Component
     {
         public Vector3 center;
-        public Vector3 size = Vector3.one;
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
     }
 
     public class Behaviour : Component
@@ -38,7 +36,6 @@ namespace UnityEngine
         internal System.Reflection.MethodInfo update;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Anfitrion.Empezar(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (!(routine is null)) routine.terminada = true; }
         // As in Unity, only the coroutine started with this same enumerator stops.
         public void StopCoroutine(IEnumerator routine)
         {

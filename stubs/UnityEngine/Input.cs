@@ -1,7 +1,7 @@
 // Stand-in for Unity's Input and KeyCode: a key is down during the frame after the host pressed it.
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {

@@ -34,15 +34,12 @@ namespace UnityEngine
 
         static void Poner(string key, object value) { Datos()[key] = value; Save(); }
 
-        public static int GetInt(string key, int defaultValue = 0) { object v; return Datos().TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Datos().TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { object v; return Datos().TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+        public static int GetInt(string key) { object v; return Datos().TryGetValue(key, out v) && v is int ? (int)v : 0; }
+        public static float GetFloat(string key) { object v; return Datos().TryGetValue(key, out v) && v is float ? (float)v : 0f; }
+        public static string GetString(string key) { object v; return Datos().TryGetValue(key, out v) && v is string ? (string)v : ""; }
         public static void SetInt(string key, int value) { Poner(key, value); }
         public static void SetFloat(string key, float value) { Poner(key, value); }
         public static void SetString(string key, string value) { Poner(key, value); }
-        public static bool HasKey(string key) { return Datos().ContainsKey(key); }
-        public static void DeleteKey(string key) { Datos().Remove(key); Save(); }
-        public static void DeleteAll() { Datos().Clear(); Save(); }
 
         public static void Save()
         {

@@ -1,10 +1,10 @@
-// Stand-in for Unity's Rect: a plain rectangle (position and size).
+// Stand-in for Unity's Rect: a plain rectangle; only its size is kept.
 namespace UnityEngine
 {
     public struct Rect
     {
-        public float x, y, width, height;
+        public float width, height;
 
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { this.width = width; this.height = height; }
     }
 }

@@ -8,8 +8,7 @@ namespace UnityEngine
         public int width { get; private set; }
         public int height { get; private set; }
 
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
 
         // The screen is blank, so reading it leaves the image blank.
         public void ReadPixels(Rect source, int destX, int destY) { }

@@ -8,8 +8,6 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; internal set; } = Anfitrion.Paso;
-        public static float unscaledDeltaTime { get { return Anfitrion.Paso; } }
-        public static float time { get { return (float)tiempo; } }
         public static float timeSinceLevelLoad { get { return (float)(tiempo - inicioNivel); } }
 
         internal static void Reiniciar() { tiempo = inicioNivel = 0; frame = 0; timeScale = 1f; deltaTime = Anfitrion.Paso; }

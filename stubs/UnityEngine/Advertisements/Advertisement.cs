@@ -14,7 +14,7 @@ namespace UnityEngine.Advertisements
     {
         static string Ajuste() { return Environment.GetEnvironmentVariable("JUEGO_ANUNCIO") ?? ""; }
 
-        public static bool IsReady(string placementId = null) { return Ajuste() != "NoListo"; }
+        public static bool IsReady(string placementId) { return Ajuste() != "NoListo"; }
 
         public static void Show(string placementId, ShowOptions showOptions)
         {

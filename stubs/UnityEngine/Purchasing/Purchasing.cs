@@ -4,15 +4,13 @@ using System.Collections.Generic;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, PaymentDeclined, UserCancelled, Unknown }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
 
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public class Product
@@ -37,7 +35,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
@@ -55,7 +52,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            Productos[id] = new Product(new ProductDefinition(id, type));
+            Productos[id] = new Product(new ProductDefinition(id));
             return this;
         }
     }
@@ -69,10 +66,8 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            listener.OnInitialized(new Controlador(listener, builder.Productos), new Extensiones());
+            listener.OnInitialized(new Controlador(listener, builder.Productos), null);
         }
-
-        class Extensiones : IExtensionProvider { }
 
         class Controlador : IStoreController
         {
@@ -85,7 +80,7 @@ namespace UnityEngine.Purchasing
                 Product producto;
                 if (!productos.TryGetValue(productId, out producto))
                 {
-                    oyente.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
+                    oyente.OnPurchaseFailed(new Product(new ProductDefinition(productId)), PurchaseFailureReason.ProductUnavailable);
                     return;
                 }
                 if (pagarSiguiente)

@@ -4,7 +4,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get { return "Escena " + buildIndex; } }
     }
 
     public static class SceneManager

@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        string id { get; }
     }
 
     public interface ILocalUser : IUserProfile
@@ -18,9 +17,7 @@ namespace UnityEngine.SocialPlatforms
     public interface IScore
     {
         string userID { get; }
-        long value { get; }
         string formattedValue { get; }
-        int rank { get; }
     }
 
     public interface ILeaderboard

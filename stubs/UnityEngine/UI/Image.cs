@@ -3,8 +3,8 @@ namespace UnityEngine.UI
 {
     public class Image : MonoBehaviour
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+        public enum Type { Simple, Filled }
+        public enum FillMethod { Horizontal, Vertical, Radial360 }
 
         public Sprite sprite;
         public Color color = Color.white;
