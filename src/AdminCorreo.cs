@@ -125,11 +125,13 @@ public class AdminCorreo : MonoBehaviour
     }
 
     /// <summary>
-    /// slot is an index into Correos; an index out of range throws.
+    /// slot is an index into Correos; an index out of range throws. The inventory is saved with
+    /// the shorter list, so a claimed mail stays claimed.
     /// </summary>
     public void BorrarCorreo(int slot)
     {
         Correos.Remove(Correos[slot]);
+        IJ.Guardar();
     }
 
     private void RevisarCorreo()

@@ -20,7 +20,20 @@ public class GameProgress
 	/// <summary>Set when data was loaded and the inventory has to read it back (runtime only).</summary>
 	[JsonIgnore] public bool Cargo;
 	public string Nombre = string.Empty;
-	public int Nivel;
+	/// <summary>The level reached: the highest level with stars (0 before any).</summary>
+	[JsonIgnore]
+	public int Nivel
+	{
+		get
+		{
+			int n = Progress.Length - 1;
+			while (n > 0 && Progress[n].Stars == 0)
+			{
+				n--;
+			}
+			return n;
+		}
+	}
 	public bool VidasIlimitadas;
 	public int Compras;
 	public int Fabricados;

@@ -1233,6 +1233,8 @@ public class Inventario : MonoBehaviour
 			File.Delete(Application.persistentDataPath + "/Data.dt");
 		}
 		GoogleManager.Instance.Eliminar();
+		// The new scene's inventory starts the new game; this one stops before it could.
+		base.enabled = false;
 		UnityEngine.Object.Destroy(base.transform.parent.gameObject);
 		UnityEngine.Object.Destroy(Player);
 	}

@@ -185,6 +185,7 @@ public class GoogleTests : IDisposable
 
 		Ordenes.Ejecutar("pulsar Inventario ConectarGoogle");
 		ElegirAvatar();
+		Ordenes.Ejecutar("esperar 1");
 		Ordenes.Ejecutar("pulsar Inventario BorrarDatos");
 		Ordenes.Ejecutar("esperar 2");
 		Assert.Equal(0, Inventario.Instance.Estatus.Energia);
@@ -192,6 +193,10 @@ public class GoogleTests : IDisposable
 		Assert.Equal("Ana", Inventario.Instance.Nombre.text);
 		Assert.Equal(-1, Foto(Local));
 		Assert.Equal(-1, Foto(Nube));
+
+		InicioTests.Iniciar();
+		Ordenes.Ejecutar("esperar 2");
+		Assert.Equal(0, Inventario.Instance.Estatus.Energia);
 	}
 
 	/// <summary>The leaderboard's file as the stand-in keeps it: one "player&lt;TAB&gt;score" a line.</summary>

@@ -272,6 +272,12 @@ public class MenuTests
 		O("esperar 0.1", "pulsar Correo/Lista/0 CobrarCorreo");
 		Assert.True(IJ.RevisarSiExiste(43));
 		Assert.Empty(ac.Correos);
+
+		InicioTests.Iniciar();
+		O("esperar 0.1");
+		Assert.Empty(IJ.GetComponent<AdminCorreo>().Correos);
+		Assert.True(IJ.RevisarSiExiste(43));
+		Assert.Equal(200, P.Dinero);
 	}
 
 	[Fact]
@@ -305,6 +311,13 @@ public class MenuTests
 		O("esperar 4");
 		Assert.Null(Dialogo());
 		Assert.Equal(3, IJ.Cantidad[0]);
+
+		for (int i = 2; i < 5; i++) P.SetLevelProgress(i, 1, 1);
+		O("esperar 4");
+		Assert.Null(Dialogo());
+		P.SetLevelProgress(5, 1, 1);
+		O("esperar 2");
+		Assert.Equal("Level 5 reached! Take 500 gold.", Dialogo());
 	}
 
 	[Fact]
