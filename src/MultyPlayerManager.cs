@@ -610,7 +610,7 @@ public class MultyPlayerManager : MonoBehaviour
         if (GoogleManager.Instance.Authenticated)
         {
             Datos[0] = "Cliente";
-            Datos[8] = GoogleManager.Instance.Avatar.ToString();
+            Datos[8] = GoogleManager.Instance.Progress.Foto.ToString();
             CrearRoomAutomatica();
             GoogleManager.Instance.DatosMultyJugador = StringArrayJoin(Datos);
             SistemaMultijugador.GameLogic.Multijugador.CreateWithInvitationScreen();

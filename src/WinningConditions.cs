@@ -351,6 +351,7 @@ public class WinningConditions : MonoBehaviour
             if (TiempoConeccion >= 10)
             {
                 Desconectado();
+                TerminarPvp();
                 StartCoroutine(SalirScena());
             }
         }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using DataManager.GameLogic;
 using GooglePlayGames;
 using SistemaMultijugador.GameLogic;
@@ -100,12 +101,15 @@ public class MultijugadorTests : IDisposable
 	}
 
 	/// <summary>What "ver" prints for this player.</summary>
-	static string Ver(string objeto)
+	static string Ver(string objeto) { return Salida("ver " + objeto); }
+
+	/// <summary>What a command (and its frames) prints for this player.</summary>
+	static string Salida(string orden)
 	{
 		TextWriter antes = Console.Out;
 		StringWriter s = new StringWriter();
 		Console.SetOut(s);
-		try { Ordenes.Ejecutar("ver " + objeto); }
+		try { Ordenes.Ejecutar(orden); }
 		finally { Console.SetOut(antes); }
 		return s.ToString();
 	}
@@ -181,9 +185,14 @@ public class MultijugadorTests : IDisposable
 	{
 		using (Rival beto = Preparar())
 		{
-			Ordenes.Ejecutar("pulsar MultyPlayer Unirse");
+			// Both press at once: the second to open a room joins the first one's.
+			Thread ana = new Thread(() => Ordenes.Ejecutar("pulsar MultyPlayer Unirse"));
+			ana.Start();
 			beto.Ejecutar("pulsar MultyPlayer Unirse");
+			ana.Join();
 			Hasta(beto, () => Inventario.Instance.RoomUI.activeSelf && beto.Ejecutar("ver MultyPlayer/Sala").Contains("Cuenta"));
+			Assert.Contains("NombreRival: Beto", Ver("MultyPlayer/Sala"));
+			Assert.Contains("NombreRival: Ana", beto.Ejecutar("ver MultyPlayer/Sala"));
 			string reglas = Ver("MultyPlayer/Sala/Reglas");
 			Assert.Equal(reglas, beto.Ejecutar("ver MultyPlayer/Sala/Reglas"));
 			Hasta(beto, () => EnNivel && beto.Ejecutar("ver Juego").Contains("Nombre: Ana"));
@@ -192,6 +201,14 @@ public class MultijugadorTests : IDisposable
 			Assert.False(WC.VentanaDesconectado.activeSelf);
 			Ordenes.Ejecutar("esperar 2");
 			Assert.True(WC.VentanaDesconectado.activeSelf);
+
+			// Back on the map nothing throws, and both meet again in a new room.
+			Ordenes.Ejecutar("esperar 3");
+			Assert.DoesNotContain("ERROR", Salida("esperar 1"));
+			beto.Ejecutar("esperar 4", "pulsar BotonMultijugador Ejecutar", "pulsar MultyPlayer Unirse");
+			Ordenes.Ejecutar("pulsar BotonMultijugador Ejecutar");
+			Ordenes.Ejecutar("pulsar MultyPlayer Unirse");
+			Hasta(beto, () => Inventario.Instance.RoomUI.activeSelf && Ver("MultyPlayer/Sala").Contains("NombreRival: Beto"));
 		}
 	}
 

@@ -144,7 +144,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             try
             {
                 escucha = new TcpListener(IPAddress.Loopback, Puerto);
-                escucha.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 escucha.Start();
                 return true;
             }
