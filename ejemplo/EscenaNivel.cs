@@ -281,6 +281,7 @@ public static class EscenaNivel
 		wc.Mundial = O("Mundial", v, false);
 		for (int i = 0; i < 3; i++) T("Puntos", T("Jugador" + i, wc.Mundial, "", false).gameObject);
 		GameObject fuegos = O("Fuegos", v);
+		vf.IncluirFuegos = true;
 		vf.FuegosArtificiales = new GameObject[3];
 		for (int i = 0; i < 3; i++) vf.FuegosArtificiales[i] = O("Fuego" + i, fuegos, false);
 

@@ -99,7 +99,7 @@ public class BarManager : MonoBehaviour
         if (float.IsNaN(ImagenBarra.fillAmount))
         {
             ImagenBarra.fillAmount = Mathf.Lerp(
-                ImagenBarra.fillAmount,
+                0,
                 ((ValorActual / (ValorMaximo / 1000)) / 1000),
                 Suavizar);
         }

@@ -121,9 +121,8 @@ public class Conversaciones : MonoBehaviour {
         {
             Avatar.sprite = mensaje.Imagen;
             int timing = (mensaje.Texto[(int)Inventario.Instance.Idioma].Length / 1);
-            // Integer division: a one-letter text gives 1 second per letter, any longer text gives
-            // 0, so one letter per frame. Empty text makes timing zero and the division throws.
-            Espera = 1 / timing;
+            // The letters of a message spread over one second.
+            Espera = 1f / timing;
         }
         
     }

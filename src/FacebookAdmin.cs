@@ -31,6 +31,7 @@ public class FacebookAdmin : MonoBehaviour {
     /// Captura Imagen
     /// </summary>
     public Texture2D Captura;
+    Sprite CapturaSprite;
 
 
     private void Awake()
@@ -277,6 +278,12 @@ public class FacebookAdmin : MonoBehaviour {
         var width  = Screen.width;
         var height = Screen.height;
 
+        // The previous capture and its sprite are released before the new one is made.
+        if (Captura != null)
+        {
+            Destroy(CapturaSprite);
+            Destroy(Captura);
+        }
         // RGB24 without mipmaps, sized to the current screen, e.g. 1920x1080 gives a 1920x1080
         // texture with no alpha.
         Captura = new Texture2D(width, height, TextureFormat.RGB24, false);
@@ -289,7 +296,7 @@ public class FacebookAdmin : MonoBehaviour {
         /// <summary>
         /// Muestra imagen capturada
         /// </summary>
-        IniciarJuego.Instance.MenuCompartir.transform.GetChild(1).GetComponent<Image>().sprite = Sprite.Create(Captura, new Rect(0, 0, Captura.width, Captura.height), new Vector2());
+        IniciarJuego.Instance.MenuCompartir.transform.GetChild(1).GetComponent<Image>().sprite = CapturaSprite = Sprite.Create(Captura, new Rect(0, 0, Captura.width, Captura.height), new Vector2());
 
         /// <summary>
         /// Activa Menu Compartir
@@ -331,7 +338,7 @@ public class FacebookAdmin : MonoBehaviour {
         /// <summary>
         /// Agrega Foto
         /// </summary>
-        wwwForm.AddBinaryData(DateTime.Now.ToString(), screenshot, DateTime.Now + ".png");
+        wwwForm.AddBinaryData(DateTime.Now.ToString(), screenshot, DateTime.Now + ".jpg");
 
         /// <summary>
         /// Agrega Descripcion

@@ -230,8 +230,8 @@ public class VentanaFinal : MonoBehaviour
                 default:
                     break;
             }
-            // Fireworks need at least EstrellasNesesarias stars, which defaults to 3.
-            if (Estrellas >= EstrellasNesesarias)
+            // Fireworks need IncluirFuegos and at least EstrellasNesesarias stars, which defaults to 3.
+            if (IncluirFuegos && Estrellas >= EstrellasNesesarias)
             {
                 StartCoroutine(FuegoArtificial());
             }

@@ -489,7 +489,7 @@ public class WinningConditions : MonoBehaviour
         {
             ganarEstrella = 2;
         }
-        else if (gm.score > PrimeraEstrella)
+        else if (gm.score >= PrimeraEstrella)
         {
             ganarEstrella = 1;
         }
@@ -2274,7 +2274,7 @@ public class WinningConditions : MonoBehaviour
         {
             PanelCongelado.SetBool("Congelar", Congelado.Conteo);
         }
-        if (TerminarJuego)
+        if (TerminarJuego && !isGameOver && !MenuPausa.activeSelf)
         {
             if (PantallaCongelar.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount > 0.05f)
             {

@@ -325,9 +325,10 @@ public class MenuTests
 	{
 		Nuevo();
 		Text texto = IJ.Dialogos.transform.GetChild(2).GetChild(0).GetComponent<Text>();
+		// The letters spread over about a second (two frames each here).
 		O("pulsar Inventario Conversaciones.Iniciar 0", "esperar 0.2");
-		Assert.Equal("Join thr", texto.text);
-		O("pulsar Inventario Conversaciones.SeguirConversacion", "esperar 1");
+		Assert.Equal("Join", texto.text);
+		O("pulsar Inventario Conversaciones.SeguirConversacion", "esperar 2");
 		Assert.Equal("Join three equal candies.", texto.text);
 		O("pulsar Inventario Conversaciones.SeguirConversacion", "esperar 1.5");
 		Assert.Equal("Swap two neighbours to make a line.", texto.text);

@@ -92,6 +92,15 @@ public class NivelTests
 		Ordenes.Ejecutar("pulsar GameManagerPanel Inicio");
 		Ordenes.Ejecutar("esperar 1");
 		Assert.True(Inventario.Instance.Mapa.activeSelf);
+
+		// A score exactly at the first threshold meets the goal and wins one star.
+		wc = Jugar(9);
+		Fondo();
+		GM.score = 5000;
+		GM.moves = wc.MovimientosPermitidos;
+		Ordenes.Ejecutar("esperar 6");
+		Assert.True(wc.VentanaVictoria.activeSelf);
+		Assert.Equal(1, GoogleManager.Instance.Progress.GetLevelProgress(9).Stars);
 	}
 
 	[Fact]
@@ -127,6 +136,7 @@ public class NivelTests
 		Ordenes.Ejecutar("pulsar GameManagerPanel Pausar");
 		Assert.True(wc.MenuPausa.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+		Assert.False(GM.canMove);
 		string tablero = GM.Tablero();
 		Ordenes.Ejecutar("tecla Escape");
 		Assert.False(wc.MenuPausa.activeSelf);
@@ -285,6 +295,18 @@ public class NivelTests
 		Ordenes.Ejecutar("esperar 10");
 		Assert.True(wc.VentanaVictoria.activeSelf);
 		Assert.Equal(oro + 9, Dinero);
+
+		// The same when the time limit ends it; no moves while it finalizes.
+		wc = Jugar(22);
+		Fondo("H");
+		oro = Dinero;
+		GM.score = 9980;
+		wc.timeKeeper = 150;
+		Ordenes.Ejecutar("esperar 1.2");
+		Assert.False(GM.canMove);
+		Ordenes.Ejecutar("esperar 10");
+		Assert.True(wc.VentanaVictoria.activeSelf);
+		Assert.Equal(oro + 22, Dinero);
 	}
 
 	[Fact]
