@@ -69,7 +69,7 @@ public class BotonConsumible : MonoBehaviour,IBeginDragHandler, IEndDragHandler,
 
             // In a gameplay scene, a tutorial button with no uses left is emptied by dropping its
             // ID to -1.
-            if(SceneManager.GetActiveScene().buildIndex > 0 && Usos==0 && WC.Juego==TipoJuego.Tutorial && ID>-1)
+            if(SceneManager.GetActiveScene().buildIndex > 0 && Usos==0 && WC!=null && WC.Juego==TipoJuego.Tutorial && ID>-1)
             {
                 ID = -1;
                 Consumible = new Item();
@@ -245,9 +245,9 @@ public class BotonConsumible : MonoBehaviour,IBeginDragHandler, IEndDragHandler,
         Slots slot;
         BotonConsumible Boton;
 
-        // A drop from an inventory slot assigns a copy of that item; a drop from another button
+        // A drop from a consumable slot assigns a copy of that item; a drop from another button
         // swaps the two assigned entries.
-        if ((eventData.pointerDrag.GetComponent<Slots>()) != null)
+        if ((eventData.pointerDrag.GetComponent<Slots>()) != null && eventData.pointerDrag.GetComponent<Slots>().Tipo == tipos.Consumible)
         {
             slot = (eventData.pointerDrag.GetComponent<Slots>());
             IJ.AsignarConsumible(ID, new Item(IJ.DatosObjetos(slot.ID, slot.Tipo)));

@@ -69,9 +69,8 @@ public class BotonCorreo : MonoBehaviour
             }
             else
             {
-                // If the time has already expired, the string starts with a minus sign, so the
-                // eight characters cut off the last digit.
-                TiempoRestante.text = correo.Recibido.AddDays(correo.TiempoLimite).Subtract(System.DateTime.Now).ToString().Substring(0, 8);
+                // Once the time has run out it shows 00:00:00.
+                TiempoRestante.text = (correo.Recibido.AddDays(correo.TiempoLimite) > System.DateTime.Now ? correo.Recibido.AddDays(correo.TiempoLimite).Subtract(System.DateTime.Now) : System.TimeSpan.Zero).ToString().Substring(0, 8);
             }
         }
     }
@@ -170,7 +169,7 @@ public class BotonCorreo : MonoBehaviour
                 {
                     if (IJ.EspacioVacio(tipos.Consumible) || IJ.RevisarSiExiste(correo.IDObjeto))
                     {
-                        IJ.AgregarObjeto(correo.IDObjeto, 0, 189007);
+                        IJ.AgregarObjeto(correo.IDObjeto, correo.Cantidad, 189007);
                         AC.BorrarCorreo(Slot);
                         DataManager.GameLogic.GoogleManager.Instance.AutoGuardado();
                         Destroy(gameObject);
@@ -182,7 +181,7 @@ public class BotonCorreo : MonoBehaviour
                 {
                     if (IJ.EspacioVacio(tipos.Material) || IJ.RevisarSiExiste(correo.IDObjeto))
                     {
-                        IJ.AgregarObjeto(correo.IDObjeto, 0, 189007);
+                        IJ.AgregarObjeto(correo.IDObjeto, correo.Cantidad, 189007);
                         AC.BorrarCorreo(Slot);
                         DataManager.GameLogic.GoogleManager.Instance.AutoGuardado();
                         Destroy(gameObject);

@@ -7,13 +7,13 @@ using UnityEngine;using UnityEngine.UI;
 public class BotonFabrica : MonoBehaviour {[HideInInspector]public Fabrica fabrica;[HideInInspector]public Inventario IJ;public Articulo articulo;public Text Nombre;public Slots Icono;public Text Cantidad;bool DestruirCantidad=true;GameObject VentanaTienda,DatosObjeto,Estatus;public GameObject BotonSeleccionar,ConsumibleEstatus;int st;void Start(){}void Update(){if(IJ==null&&GameObject.Find("Inventario")!=null){
 // Name, icon and quality colour are refreshed every frame from the database entry for articulo.ID.
 // The name is picked by the current Idioma.
-IJ=GameObject.Find("Inventario").GetComponent<Inventario>();}else{Nombre.text=IJ.DataBase[articulo.ID].Nombre[(int)Inventario.Instance.Idioma];Icono.ID=articulo.ID;switch (IJ.DataBase[articulo.ID].Calidad){
+IJ=GameObject.Find("Inventario").GetComponent<Inventario>();}else if(IJ!=null){Nombre.text=IJ.DataBase[articulo.ID].Nombre[(int)Inventario.Instance.Idioma];Icono.ID=articulo.ID;switch (IJ.DataBase[articulo.ID].Calidad){
 // Only Calidad values 0 to 3 set a colour. Any other value leaves whatever colour the Text already
 // had.
 case 0:Nombre.color=Color.white;break;case 1:Nombre.color=Color.green;break;case 2:Nombre.color=Color.cyan;break;case 3:Nombre.color=Color.blue;break;}
 // When the quantity reaches zero, the Cantidad label is destroyed once. DestruirCantidad stops a
 // second Destroy call on later frames. The label is never recreated.
-if(articulo.Cantidad>0){Cantidad.text="x"+articulo.Cantidad.ToString();}else if(DestruirCantidad){Destroy(Cantidad.gameObject);DestruirCantidad=false;}}}public void Seleccionar(){fabrica.SeleccionarObjeto(transform.GetSiblingIndex());Debug.Log(transform.GetSiblingIndex());}
+if(articulo.Cantidad>0&&Cantidad!=null){Cantidad.text="x"+articulo.Cantidad.ToString();}else if(DestruirCantidad){Destroy(Cantidad.gameObject);DestruirCantidad=false;}}}public void Seleccionar(){fabrica.SeleccionarObjeto(transform.GetSiblingIndex());Debug.Log(transform.GetSiblingIndex());}
 /// <summary>
 /// Detalles uses these windows, so this has to be called first. ConsumibleEstatus is also public
 /// and can be set in the inspector, but this call overwrites it.

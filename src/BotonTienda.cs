@@ -47,12 +47,12 @@ public class BotonTienda : MonoBehaviour
 		Comtrol = GameObject.Find ("SFX").GetComponent<AudioSource>();
 	  }
         // The inventory is looked up each frame until it exists. On the frame it is found, the
-        // display code in the else branch is skipped.
+        // display code in the else branch is skipped; without it nothing is shown.
         if (IJ == null && GameObject.Find("Inventario") != null)
         {
             IJ = GameObject.Find("Inventario").GetComponent<Inventario>();
         }
-        else
+        else if (IJ != null)
         {
             if (IJ != null)
             {
@@ -200,7 +200,8 @@ public class BotonTienda : MonoBehaviour
             }
         }
 
-        MultyCompras();
+        if (IJ != null)
+            MultyCompras();
   }
 
     /// <summary>
@@ -439,10 +440,9 @@ public class BotonTienda : MonoBehaviour
                 if (!CambiarCantidad.gameObject.activeSelf)
                 {
 
-                    // The slider only appears for items the gold balance pays for more than once,
-                    // that are not sold for real money, and that are not Equipables. This check
-                    // reads the gold balance even for coin-priced items.
-                    if ((int)(DataManager.GameLogic.GoogleManager.Instance.Progress.Dinero / articulo.Precio) > 1 && articulo.Moneda != TipoMoneda.DineroReal && IJ.DataBase[articulo.ID].Tipo != tipos.Pieza)
+                    // The slider only appears for items the balance of their currency pays for
+                    // more than once, that are not sold for real money, and that are not Equipables.
+                    if ((int)((articulo.Moneda == TipoMoneda.ZenvavoCoint ? DataManager.GameLogic.GoogleManager.Instance.Progress.AmeshaCoin : DataManager.GameLogic.GoogleManager.Instance.Progress.Dinero) / articulo.Precio) > 1 && articulo.Moneda != TipoMoneda.DineroReal && IJ.DataBase[articulo.ID].Tipo != tipos.Pieza)
                     {
                         CambiarCantidad.gameObject.SetActive(true);
                     }

@@ -87,6 +87,8 @@ public class DropManager : MonoBehaviour {
 	}
 	public void GetDrop()
 	{
+		// The drops may have been replaced this frame, so the roll covers the current Items.
+		MaxDrop=System.Math.Min(slots.Length,Items.Length);
 		if(IJ!=null)
 		{
 			for(int i=0;i<MaxDrop;i++)
@@ -109,11 +111,14 @@ public class DropManager : MonoBehaviour {
 						slots[i].gameObject.SetActive(true);
 						slots[i].Tipo=tipos.DBItem;
 						slots[i].ID=Items[i].ID;
-						// The count label is written only above 1, so a single item keeps whatever
-						// text the slot already had.
+						// The count label is written only above 1; a single item clears it.
 						if(Items[i].Cantidad>1)
 						{
 							slots[i].Objeto.transform.GetChild(0).gameObject.GetComponent<Text>().text=Items[i].Cantidad.ToString();
+						}
+						else
+						{
+							slots[i].Objeto.transform.GetChild(0).gameObject.GetComponent<Text>().text=string.Empty;
 						}
 					}
 					else

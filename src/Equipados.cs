@@ -63,7 +63,7 @@ public class Equipados : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHa
 				// slots.
 				if(IJ.Cantidad[Equipado.ID]<=0 && Equipado.ID>-1 && Equipado.Acomular)
 				{
-					IJ.BorrarObjeto(ID,tipos.Asignados,Equipado.Pieza);
+					IJ.BorrarObjeto(ID,tipos.Equipados,Equipado.Pieza);
 				}
 			}
 
@@ -100,7 +100,8 @@ public class Equipados : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHa
 	}
 	public void OnDrop (PointerEventData eventData)
 	{
-		if(eventData.pointerDrag.GetComponent<Slots>()==null)
+		// Only a part from the bag is equipped; other slots' IDs are no part slots.
+		if(eventData.pointerDrag.GetComponent<Slots>()==null || eventData.pointerDrag.GetComponent<Slots>().Tipo!=tipos.Pieza)
 		{
 			return;
 		}

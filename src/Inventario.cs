@@ -1034,6 +1034,11 @@ public class Inventario : MonoBehaviour
 						Guardar();
 						break;
 					}
+					if (j == Consumibles.Length - 1)
+					{
+						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+						Debug.Log("lleno");
+					}
 				}
 				return;
 			}
@@ -1070,6 +1075,11 @@ public class Inventario : MonoBehaviour
 						Materiales[l] = new Item(DataBase[id]);
 						Guardar();
 						break;
+					}
+					if (l == Materiales.Length - 1)
+					{
+						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+						Debug.Log("lleno");
 					}
 				}
 				return;

@@ -103,11 +103,16 @@ public class MenuTests
 		O("arrastrar Equipo/Equipado0 Piezas/Lista/5");
 		Assert.Equal(-1, IJ.Equipados[0].ID);
 		Assert.True(IJ.RevisarSiExiste(44));
+		O("arrastrar Consumibles/Lista/0 Equipo/Equipado1");
+		Assert.True(IJ.RevisarSiExiste(43));
+		Assert.Equal(-1, IJ.Equipados[0].ID);
 
 		O("arrastrar Consumibles/Lista/0 Objetos/Boton0", "arrastrar Consumibles/Lista/1 Objetos/Boton1", "arrastrar Objetos/Boton0 Objetos/Boton1");
 		Assert.Equal(4, IJ.DatosObjetos(0, tipos.Asignados).ID);
 		Assert.Equal(0, IJ.DatosObjetos(1, tipos.Asignados).ID);
 		O("arrastrar Objetos/Boton1 Quitar");
+		Assert.Equal(-1, IJ.DatosObjetos(1, tipos.Asignados).ID);
+		O("arrastrar Piezas/Lista/0 Objetos/Boton1");
 		Assert.Equal(-1, IJ.DatosObjetos(1, tipos.Asignados).ID);
 
 		O("arrastrar Consumibles/Lista/1 Papelera", "pulsar Papelera No");
@@ -119,6 +124,12 @@ public class MenuTests
 		O("arrastrar Piezas/Lista/0 Papelera", "pulsar Papelera Si");
 		Assert.False(IJ.RevisarSiExiste(43));
 		Assert.Equal(3, IJ.Cantidad[0]);
+		// An equipped stackable item whose count is gone leaves its equipped slot, not an item button.
+		IJ.AsignarConsumible(0, new Item(IJ.DataBase[0]));
+		IJ.Equipar(new Item(IJ.DataBase[1]));
+		O("esperar 0.1");
+		Assert.Equal(-1, IJ.Equipados[0].ID);
+		Assert.Equal(0, IJ.DatosObjetos(0, tipos.Asignados).ID);
 	}
 
 	[Fact]
@@ -136,6 +147,15 @@ public class MenuTests
 		Correo c = Assert.Single(IJ.GetComponent<AdminCorreo>().Correos);
 		Assert.Equal(43, c.IDObjeto);
 		Assert.False(IJ.RevisarSiExiste(43));
+
+		// A new stackable consumable or material with its slots all taken is mailed too.
+		for (int i = 1; i < 30; i++) IJ.AgregarObjeto(i, 1, 189007);
+		for (int i = 62; i < 92; i++) IJ.AgregarObjeto(i, 1, 189007);
+		IJ.AgregarObjeto(30, 2, 189007);
+		IJ.AgregarObjeto(262, 4, 189007);
+		Correo[] correos = IJ.GetComponent<AdminCorreo>().Correos.ToArray();
+		Assert.Equal(new[] { 43, 30, 262 }, Array.ConvertAll(correos, m => m.IDObjeto));
+		Assert.Equal(new[] { 0, 2, 4 }, Array.ConvertAll(correos, m => m.Cantidad));
 	}
 
 	[Fact]
@@ -272,6 +292,9 @@ public class MenuTests
 		O("esperar 0.1", "pulsar Correo/Lista/0 CobrarCorreo");
 		Assert.True(IJ.RevisarSiExiste(43));
 		Assert.Empty(ac.Correos);
+		ac.AgregarCorreo(new Correo().NuevoCorreo(3, TipoRegalo.Objeto, 10, 3), 189007);
+		O("pulsar Inventario AdminCorreo.Abrir", "esperar 0.1", "pulsar Correo/Lista/0 CobrarCorreo");
+		Assert.Equal(3, IJ.Cantidad[10]);
 
 		InicioTests.Iniciar();
 		O("esperar 0.1");

@@ -89,6 +89,15 @@ public class NivelTests
 		Assert.True(wc.VentanaVictoria.activeSelf);
 		Assert.Equal(3, GoogleManager.Instance.Progress.GetLevelProgress(9).Stars);
 		Assert.Equal(oro + 9 * 3, Dinero);
+		// Drops replaced at the end: fewer than the slots, rolled in the same frame, then more again.
+		DropManager dm = GM.GetComponent<DropManager>();
+		int[] antes = { Inventario.Instance.Cantidad[263], Inventario.Instance.Cantidad[265] };
+		dm.AsignarDrops(new[] { new Drop { ID = 263, Cantidad = 2, Probabilidad = 100 } });
+		dm.GetDrop();
+		Ordenes.Ejecutar("esperar 0.1");
+		dm.AsignarDrops(new[] { new Drop { ID = 263, Cantidad = 2, Probabilidad = 100 }, new Drop { ID = 264, Cantidad = 1, Probabilidad = 100 }, new Drop { ID = 265, Cantidad = 1, Probabilidad = 100 } });
+		dm.GetDrop();
+		Assert.Equal(new[] { antes[0] + 4, antes[1] + 1 }, new[] { Inventario.Instance.Cantidad[263], Inventario.Instance.Cantidad[265] });
 		Ordenes.Ejecutar("pulsar GameManagerPanel Inicio");
 		Ordenes.Ejecutar("esperar 1");
 		Assert.True(Inventario.Instance.Mapa.activeSelf);
@@ -162,12 +171,20 @@ public class NivelTests
 	[Fact]
 	public void J7_UnObjetoGastaEnergiaArrancaLaMaquinaYDevuelveMovimientos()
 	{
-		WinningConditions wc = Jugar(9);
+		Jugar(9, false);
 		Inventario ij = Inventario.Instance;
-		ij.Equipar(new Item(ij.DataBase[54]));
-		ij.Equipar(new Item(ij.DataBase[49]));
 		ij.AgregarObjeto(4, 2, 189007);
 		ij.AsignarConsumible(0, new Item(ij.DataBase[4]));
+		// Item buttons that show before the level's panel is found show their item all the same.
+		IniciarJuego.Instance.UIJugando.SetActive(true);
+		IniciarJuego.Instance.NivelJuego.transform.GetChild(0).GetComponent<WinningConditions>().UIObjetos.SetActive(true);
+		Ordenes.Ejecutar("esperar 0.1");
+		Assert.Equal("Icono 4", Anfitrion.Buscar("Juego/UI/UIJugando/Objetos/Boton0/Fondo/Objeto").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Ordenes.Ejecutar("pulsar Juego IniciarPartida");
+		Ordenes.Ejecutar("esperar 1");
+		WinningConditions wc = GM.GetComponent<WinningConditions>();
+		ij.Equipar(new Item(ij.DataBase[54]));
+		ij.Equipar(new Item(ij.DataBase[49]));
 		Ordenes.Ejecutar("esperar 1");
 		GameObject candado = Anfitrion.Buscar("Juego/UI/UIJugando/Objetos/Boton0/Fondo").transform.GetChild(1).gameObject;
 		Assert.True(candado.activeSelf);
