@@ -48,7 +48,7 @@ public class IniciarJuego : MonoBehaviour {
             }
             else
             {
-                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[i - 1];
+                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[(i + Inventario.Instance.MusicaPvp.Length - 1) % Inventario.Instance.MusicaPvp.Length];
             }
         }
         else if(WC.Juego != TipoJuego.Pvp)

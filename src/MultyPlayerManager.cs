@@ -358,8 +358,9 @@ public class MultyPlayerManager : MonoBehaviour
                     }
                     if (ContadorIniciar == 0)
                     {
-                        // Same tie-break as in Update, so both players end on one room.
-                        if (Convert.ToInt32(Datos[2]) < Convert.ToInt32(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[2]))
+                        // Same tie-break as in Update, so both players end on one room. Without the
+                        // rival's data yet this room stays, and the rival follows it from the level.
+                        if (GoogleManager.Instance.DatosMultyJugadorRival != null && Convert.ToInt32(Datos[2]) < Convert.ToInt32(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[2]))
                         {
                             Tipodejuego = new Room(StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[1]);
                         }
@@ -501,6 +502,7 @@ public class MultyPlayerManager : MonoBehaviour
             {
                 ActualizarAvatar();
                 ContarIniciar = true;
+                ContarDesconectado = true;
             }
         }
         // The room panel reappears only while a countdown is in progress: counter 1..5 with two

@@ -2157,7 +2157,7 @@ public class WinningConditions : MonoBehaviour
         if (Juego == TipoJuego.Pvp)
         {
             ActualizarAvatarRival();
-            if (StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[0] == "Jugando")
+            if (CampoRival(0) == "Jugando")
             {
                 mDatos[1] = gm.score.ToString();
             }

@@ -58,6 +58,7 @@ public class MultijugadorTests : IDisposable
 		PlayGamesPlatform.Instance.SignOut();
 		Environment.SetEnvironmentVariable("JUEGO_JUGADOR", null);
 		Environment.SetEnvironmentVariable("JUEGO_PUERTO", null);
+		Environment.SetEnvironmentVariable("JUEGO_SEMILLA", null);
 	}
 
 	static void Iniciar()
@@ -209,6 +210,28 @@ public class MultijugadorTests : IDisposable
 			Ordenes.Ejecutar("pulsar BotonMultijugador Ejecutar");
 			Ordenes.Ejecutar("pulsar MultyPlayer Unirse");
 			Hasta(beto, () => Inventario.Instance.RoomUI.activeSelf && Ver("MultyPlayer/Sala").Contains("NombreRival: Beto"));
+		}
+	}
+
+	[Fact]
+	public void PartidaCreada_SinDatosDelRivalAlAcabarLaCuenta_EntraEnSuSalaYElRivalLaSigue()
+	{
+		// A seed whose rolled room is a level without goals of its own (22), so only the room asks for candies.
+		Environment.SetEnvironmentVariable("JUEGO_SEMILLA", "2");
+		using (Rival beto = Preparar())
+		{
+			Ordenes.Ejecutar("pulsar BotonCrear Ejecutar");
+			Ordenes.Ejecutar("valor ToggleCaramelos true");
+			Ordenes.Ejecutar("pulsar MultyPlayer CrearPartida");
+			beto.Ejecutar("pulsar MultyPlayer Unirse");
+			// Beto runs no more frames: the countdown ends with no data of his, and the level loads without errors.
+			Thread.Sleep(500);
+			for (int i = 0; i < 8 && !EnNivel; i++) Ordenes.Ejecutar("esperar 1");
+			Assert.True(EnNivel);
+			Assert.DoesNotContain("ERROR", Salida("esperar 1"));
+
+			// Beto follows into this room; the rival's candies take turns with the rival's data.
+			Hasta(beto, () => beto.Ejecutar("ver Juego").Contains("Nombre: Ana") && WC.CaramelosRivalUI.activeSelf && !WC.DatosOponente.activeSelf);
 		}
 	}
 

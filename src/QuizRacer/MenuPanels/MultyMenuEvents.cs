@@ -146,7 +146,7 @@ namespace QuizRacer.MenuPanels
                 else
                 {
                     Color colorVal = statusText.GetComponent<Text>().color;
-                    colorVal.a = 0.0f;
+                    colorVal.a = 1.0f;
 
                     statusText.GetComponent<Text>().color = colorVal;
 
