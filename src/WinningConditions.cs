@@ -515,7 +515,7 @@ public class WinningConditions : MonoBehaviour
                 Gano = false;
             }
         }
-        if (Juego == TipoJuego.Pvp && StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[0] == "Gane")
+        if (Juego == TipoJuego.Pvp && CampoRival(0) == "Gane")
         {
             Gano = false;
         }
@@ -533,7 +533,7 @@ public class WinningConditions : MonoBehaviour
             mDatos[0] = "Gane";
             if (Juego == TipoJuego.Pvp)
             {
-                if (StringArraySplit(GoogleManager.Instance.DatosMultyJugadorRival)[0] != "Gane" && Juego == TipoJuego.Pvp)
+                if (CampoRival(0) != "Gane" && Juego == TipoJuego.Pvp)
                 {
                     Multijugador.Instance.SendData(StringArrayJoin(mDatos));
                     GoogleManager.Instance.Progress.CambiarDinero(PVPRom.Premio, 189007);
