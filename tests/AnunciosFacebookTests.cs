@@ -5,7 +5,7 @@ using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs J18 (Facebook) and J19 (rewarded ads) through the ejemplo's scenes, then their branches.</summary>
+/// <summary>Facebook and rewarded ads through the ejemplo's scenes, then their branches.</summary>
 public class AnunciosFacebookTests : IDisposable
 {
 	public void Dispose()
@@ -115,7 +115,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_UnAnuncioVistoEnElMapaDaOroYLoMuestra()
+	public void UnAnuncioVistoEnElMapaDaOroYLoMuestra()
 	{
 		Iniciar();
 		Assert.True(Ads.BotonRegalo.activeSelf);
@@ -129,7 +129,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_ElPremioPuedeSerUnObjetoOPremium()
+	public void ElPremioPuedeSerUnObjetoOPremium()
 	{
 		Iniciar(null, 4);
 		Ordenes.Ejecutar("pulsar UnityADSManager MostrarADS");
@@ -147,7 +147,7 @@ public class AnunciosFacebookTests : IDisposable
 	[Theory]
 	[InlineData("Skipped")]
 	[InlineData("Failed")]
-	public void J19_UnAnuncioSaltadoOFallidoNoDaNadaYOcultaElRegalo(string ajuste)
+	public void UnAnuncioSaltadoOFallidoNoDaNadaYOcultaElRegalo(string ajuste)
 	{
 		Iniciar(ajuste);
 		Assert.True(Ads.BotonRegalo.activeSelf);
@@ -160,7 +160,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_SinAnuncioListoNoHayRegalo()
+	public void SinAnuncioListoNoHayRegalo()
 	{
 		Iniciar("NoListo");
 		Ordenes.Ejecutar("esperar 6");
@@ -172,7 +172,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_InvitarSinSesionConectaYEnviaLaInvitacionUnaVez()
+	public void InvitarSinSesionConectaYEnviaLaInvitacionUnaVez()
 	{
 		string datos = Iniciar();
 		Ordenes.Ejecutar("pulsar Facebook Invitar");
@@ -183,7 +183,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_InvitarConSesionEnviaEnseguida()
+	public void InvitarConSesionEnviaEnseguida()
 	{
 		string datos = Iniciar();
 		Ordenes.Ejecutar("pulsar Facebook Conectarse");
@@ -192,7 +192,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_CompartirUnaVictoriaCapturaYSubeLaImagenConSuDescripcion()
+	public void CompartirUnaVictoriaCapturaYSubeLaImagenConSuDescripcion()
 	{
 		string datos = Iniciar();
 		GanarNivel1();
@@ -214,7 +214,7 @@ public class AnunciosFacebookTests : IDisposable
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J18_CompartirCanceladoOFallidoMuestraFalloYSePuedeReintentar(bool cancelado)
+	public void CompartirCanceladoOFallidoMuestraFalloYSePuedeReintentar(bool cancelado)
 	{
 		string datos = Iniciar();
 		GanarNivel1();
@@ -234,7 +234,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_TrasTresDerrotasSaltarConUnAnuncioConvierteLaDerrotaEnVictoria()
+	public void TrasTresDerrotasSaltarConUnAnuncioConvierteLaDerrotaEnVictoria()
 	{
 		Iniciar();
 		GanarNivel1();
@@ -263,7 +263,7 @@ public class AnunciosFacebookTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_EnUnNivelUnAnuncioSaltadoDejaLaDerrota()
+	public void EnUnNivelUnAnuncioSaltadoDejaLaDerrota()
 	{
 		Iniciar("Skipped");
 		GanarNivel1();

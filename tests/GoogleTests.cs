@@ -6,7 +6,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs J2, J14, J17 and J22 (save data, Google sign-in, cloud saves, leaderboards, lives), then their rules.</summary>
+/// <summary>Save data, Google sign-in, cloud saves, leaderboards and lives, then their rules.</summary>
 public class GoogleTests : IDisposable
 {
 	string datos;
@@ -53,7 +53,7 @@ public class GoogleTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_UnJuegoNuevoEscribeSuGuardadoYElSiguienteInicioLoCarga()
+	public void UnJuegoNuevoEscribeSuGuardadoYElSiguienteInicioLoCarga()
 	{
 		JuegoNuevo();
 		Assert.True(Inventario.Instance.Dialogos.activeSelf);
@@ -80,7 +80,7 @@ public class GoogleTests : IDisposable
 	}
 
 	[Fact]
-	public void J14_UnNivelSinTerminarCuestaUnaVidaEnElMapaYLasVidasVuelvenCada15Minutos()
+	public void UnNivelSinTerminarCuestaUnaVidaEnElMapaYLasVidasVuelvenCada15Minutos()
 	{
 		JuegoNuevo();
 		Jugar(1);
@@ -119,7 +119,7 @@ public class GoogleTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_ConectadoMuestraElNombreGuardaEnLaNubeYDesconectarBorraLoLocal()
+	public void ConectadoMuestraElNombreGuardaEnLaNubeYDesconectarBorraLoLocal()
 	{
 		JuegoNuevo();
 		Ordenes.Ejecutar("pulsar Inventario ConectarGoogle");
@@ -174,7 +174,7 @@ public class GoogleTests : IDisposable
 	}
 
 	[Fact]
-	public void J22_ReiniciarRecargaLoGuardadoYBorrarDatosEmpiezaDeCero()
+	public void ReiniciarRecargaLoGuardadoYBorrarDatosEmpiezaDeCero()
 	{
 		JuegoNuevo();
 		Ordenes.Ejecutar("pulsar Inventario Equipamentosbasicos");
@@ -237,7 +237,7 @@ public class GoogleTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_UnaVictoriaConectadoReportaLaPuntuacionYLaVentanaMuestraLosTresMejores()
+	public void UnaVictoriaConectadoReportaLaPuntuacionYLaVentanaMuestraLosTresMejores()
 	{
 		JuegoNuevo();
 		File.WriteAllText(Tablero(GD.leaderboard_level_09), "Eva\t9000\nMax\t2000\nLuis\t5500\n");

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job J1 through the ejemplo's scene 0, built and driven as the start does.</summary>
+/// <summary>The language menu through the ejemplo's scene 0, built and driven as the start does.</summary>
 public class InicioTests
 {
 	/// <summary>A start of scene 0 on the data folder JUEGO_DATOS names, as the ejemplo does.</summary>
@@ -16,7 +16,7 @@ public class InicioTests
 	}
 
 	[Fact]
-	public void J1_ElIdiomaElegidoCierraElMenuYSeRecuerda()
+	public void ElIdiomaElegidoCierraElMenuYSeRecuerda()
 	{
 		Environment.SetEnvironmentVariable("JUEGO_DATOS", Directory.CreateTempSubdirectory().FullName);
 		Iniciar();

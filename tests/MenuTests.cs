@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Menu jobs (J3, J4, J8..J13, J15, J16, J21) through the ejemplo's scene 0, and the rules they rest on.</summary>
+/// <summary>Menu jobs (map, level menu, backpack, shop, factory, mail, event rewards, dialogues, avatar, sound, rating and quit) through the ejemplo's scene 0, and the rules they rest on.</summary>
 public class MenuTests
 {
 	static Inventario IJ => Inventario.Instance;
@@ -40,7 +40,7 @@ public class MenuTests
 	static bool Candado(int nivel) => Buscar("Nivel" + nivel).transform.GetChild(4).gameObject.activeSelf;
 
 	[Fact]
-	public void J3_MapaConCandadosPorModoYEstrellas()
+	public void MapaConCandadosPorModoYEstrellas()
 	{
 		Nuevo();
 		Assert.False(Candado(1));
@@ -67,7 +67,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_MenuDeNivelEnDosIdiomasConSuMejorPuntuacion()
+	public void MenuDeNivelEnDosIdiomasConSuMejorPuntuacion()
 	{
 		Nuevo();
 		P.SetLevelProgress(1, 3500, 3);
@@ -85,7 +85,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_MochilaEquipaAsignaYDescarta()
+	public void MochilaEquipaAsignaYDescarta()
 	{
 		Nuevo();
 		IJ.AgregarObjeto(43, 0, 189007);
@@ -159,7 +159,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_TiendaCobraOroYPremiumYAvisaSiFalta()
+	public void TiendaCobraOroYPremiumYAvisaSiFalta()
 	{
 		Nuevo();
 		P.CambiarDinero(1000, 189007);
@@ -224,7 +224,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_FabricaGastaMaterialesOAvisa()
+	public void FabricaGastaMaterialesOAvisa()
 	{
 		Nuevo();
 		IJ.AgregarObjeto(262, 5, 189007);
@@ -266,7 +266,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J11_CorreoSeCobraYCaduca()
+	public void CorreoSeCobraYCaduca()
 	{
 		Nuevo();
 		AdminCorreo ac = IJ.GetComponent<AdminCorreo>();
@@ -319,7 +319,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J12_PremioDeEventoUnaSolaVez()
+	public void PremioDeEventoUnaSolaVez()
 	{
 		Nuevo();
 		P.CambiarDinero(2000, 189007);
@@ -344,7 +344,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J13_ConversacionLetraALetraYAvance()
+	public void ConversacionLetraALetraYAvance()
 	{
 		Nuevo();
 		Text texto = IJ.Dialogos.transform.GetChild(2).GetChild(0).GetComponent<Text>();
@@ -360,7 +360,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J15_AvatarElegidoSeGuarda()
+	public void AvatarElegidoSeGuarda()
 	{
 		Nuevo();
 		O("pulsar Inventario AbrirSeleccionAvatar", "esperar 0.1");
@@ -374,7 +374,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J16_SonidoSeRecuerdaYLosBotonesDelNivelLoCambian()
+	public void SonidoSeRecuerdaYLosBotonesDelNivelLoCambian()
 	{
 		Nuevo();
 		O("pulsar Inventario MenuOpciones", "valor Musica 0.3", "valor EfectosActivos false", "esperar 0.1");
@@ -395,7 +395,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J21_ValoracionTrasDiezVictoriasYAvisoDeSalida()
+	public void ValoracionTrasDiezVictoriasYAvisoDeSalida()
 	{
 		Nuevo();
 		PlayerPrefs.SetInt("CalificarJuego", 10);

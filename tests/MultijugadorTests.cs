@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job J20 (head-to-head) against a second ejemplo process as the rival, then the lobby's rules.</summary>
+/// <summary>Head-to-head against a second ejemplo process as the rival, then the lobby's rules.</summary>
 public class MultijugadorTests : IDisposable
 {
 	/// <summary>The rival: the ejemplo started as its own program, fed one command at a time.</summary>
@@ -119,7 +119,7 @@ public class MultijugadorTests : IDisposable
 	static WinningConditions WC { get { return JMFUtils.gm.GetComponent<WinningConditions>(); } }
 
 	[Fact]
-	public void J20_PartidaCreadaContraUnionRapida_GanaQuienCumpleYElOtroPierdePorGane()
+	public void PartidaCreadaContraUnionRapida_GanaQuienCumpleYElOtroPierdePorGane()
 	{
 		using (Rival beto = Preparar())
 		{

@@ -5,7 +5,7 @@ using DataManager.GameLogic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs J5, J6, J7 and J23 through the ejemplo's scenes (a level chosen on the map), then the board's rules.</summary>
+/// <summary>Playing a level, pausing and leaving, items in a level and the board helpers through the ejemplo's scenes (a level chosen on the map), then the board's rules.</summary>
 public class NivelTests
 {
 	/// <summary>
@@ -68,7 +68,7 @@ public class NivelTests
 	static int Dinero => GoogleManager.Instance.Progress.Dinero;
 
 	[Fact]
-	public void J5_UnaLineaPuntuaYAlAcabarLosMovimientosGanaConEstrellasOroYProgreso()
+	public void UnaLineaPuntuaYAlAcabarLosMovimientosGanaConEstrellasOroYProgreso()
 	{
 		Jugar(9, false);
 		Assert.Equal("Get 5000 points.", Anfitrion.Buscar("Juego/UI/Reglas/Lista").transform.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
@@ -113,7 +113,7 @@ public class NivelTests
 	}
 
 	[Fact]
-	public void J5_AlAcabarElTiempoSinLasMetasPierdeUnaVidaYMuestraLoQueFalta()
+	public void AlAcabarElTiempoSinLasMetasPierdeUnaVidaYMuestraLoQueFalta()
 	{
 		WinningConditions wc = Jugar(8);
 		int vidas = GoogleManager.Instance.Progress.Vidas;
@@ -126,7 +126,7 @@ public class NivelTests
 	}
 
 	[Fact]
-	public void J5_UnNivelTutorialAbreSuDialogoLaPrimeraVezYLasReglasDespues()
+	public void UnNivelTutorialAbreSuDialogoLaPrimeraVezYLasReglasDespues()
 	{
 		Jugar(1, false);
 		Assert.True(Inventario.Instance.Dialogos.activeSelf);
@@ -139,7 +139,7 @@ public class NivelTests
 	}
 
 	[Fact]
-	public void J6_PausaRepetirYProximoNivelConSusPropiasCondiciones()
+	public void PausaRepetirYProximoNivelConSusPropiasCondiciones()
 	{
 		WinningConditions wc = Jugar(9);
 		Ordenes.Ejecutar("pulsar GameManagerPanel Pausar");
@@ -169,7 +169,7 @@ public class NivelTests
 	}
 
 	[Fact]
-	public void J7_UnObjetoGastaEnergiaArrancaLaMaquinaYDevuelveMovimientos()
+	public void UnObjetoGastaEnergiaArrancaLaMaquinaYDevuelveMovimientos()
 	{
 		Jugar(9, false);
 		Inventario ij = Inventario.Instance;
@@ -203,7 +203,7 @@ public class NivelTests
 	}
 
 	[Fact]
-	public void J23_SinMovimientosElTableroSeMezclaConElAvisoQueCrece()
+	public void SinMovimientosElTableroSeMezclaConElAvisoQueCrece()
 	{
 		Jugar(9);
 		Fondo();
