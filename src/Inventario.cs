@@ -185,8 +185,7 @@ public class Inventario : MonoBehaviour
 	{
 		Type type = original.GetType();
 		Component component = destination.AddComponent(type);
-		FieldInfo[] fields = type.GetFields();
-		foreach (FieldInfo fieldInfo in fields)
+		foreach (FieldInfo fieldInfo in type.GetFields())
 		{
 			fieldInfo.SetValue(component, fieldInfo.GetValue(original));
 		}
@@ -234,19 +233,19 @@ public class Inventario : MonoBehaviour
 	}
 	/// <summary>
 	/// Only when Copiar is set. It appends copies of the last 20 catalogue entries and their icons,
-	/// so ItemIcons must stay parallel to DataBase and hold at least 20 entries. num2 is taken
+	/// so ItemIcons must stay parallel to DataBase and hold at least 20 entries. inicioCopias is taken
 	/// before the loop, so the sources stay the original tail while the list grows.
 	/// </summary>
 	private void ReplicarDB()
 	{
 		if (this.Copiar)
 		{
-			int num = 20;
-			int num2 = this.DataBase.Count - num;
-			for (int i = 0; i < num; i++)
+			int cantidadCopias = 20;
+			int inicioCopias = this.DataBase.Count - cantidadCopias;
+			for (int i = 0; i < cantidadCopias; i++)
 			{
-				this.DataBase.Add(new Item(this.DataBase[num2 + i]));
-				this.ItemIcons.Add(this.ItemIcons[num2 + i]);
+				this.DataBase.Add(new Item(this.DataBase[inicioCopias + i]));
+				this.ItemIcons.Add(this.ItemIcons[inicioCopias + i]);
 				Item item = this.DataBase[this.DataBase.Count - 1];
 				if (item.Tipo == tipos.Pieza)
 				{
@@ -407,33 +406,33 @@ public class Inventario : MonoBehaviour
 	{
 		for (int i = 0; i < this.Slots; i++)
 		{
-			GameObject gameObject = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(1).gameObject.transform.GetChild(1)
+			GameObject contenedor = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(1).gameObject.transform.GetChild(1)
 				.gameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.SlotPrefab);
-			gameObject2.transform.SetParent(gameObject.transform);
-			Slots component = gameObject2.GetComponent<Slots>();
-			component.Tipo = tipos.Pieza;
-			component.IJ = this;
-			component.ID = i;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(2).gameObject.transform.GetChild(1)
+			GameObject nuevoSlot = UnityEngine.Object.Instantiate(this.SlotPrefab);
+			nuevoSlot.transform.SetParent(contenedor.transform);
+			Slots slot = nuevoSlot.GetComponent<Slots>();
+			slot.Tipo = tipos.Pieza;
+			slot.IJ = this;
+			slot.ID = i;
+			nuevoSlot.transform.localScale = new Vector3(1f, 1f, 1f);
+			contenedor = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(2).gameObject.transform.GetChild(1)
 				.gameObject;
-			gameObject2 = UnityEngine.Object.Instantiate(this.SlotPrefab);
-			gameObject2.transform.SetParent(gameObject.transform);
-			component = gameObject2.GetComponent<Slots>();
-			component.Tipo = tipos.Consumible;
-			component.IJ = this;
-			component.ID = i;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(1)
+			nuevoSlot = UnityEngine.Object.Instantiate(this.SlotPrefab);
+			nuevoSlot.transform.SetParent(contenedor.transform);
+			slot = nuevoSlot.GetComponent<Slots>();
+			slot.Tipo = tipos.Consumible;
+			slot.IJ = this;
+			slot.ID = i;
+			nuevoSlot.transform.localScale = new Vector3(1f, 1f, 1f);
+			contenedor = base.gameObject.transform.GetChild(1).gameObject.transform.GetChild(3).gameObject.transform.GetChild(1)
 				.gameObject;
-			gameObject2 = UnityEngine.Object.Instantiate(this.SlotPrefab);
-			gameObject2.transform.SetParent(gameObject.transform);
-			component = gameObject2.GetComponent<Slots>();
-			component.Tipo = tipos.Material;
-			component.IJ = this;
-			component.ID = i;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+			nuevoSlot = UnityEngine.Object.Instantiate(this.SlotPrefab);
+			nuevoSlot.transform.SetParent(contenedor.transform);
+			slot = nuevoSlot.GetComponent<Slots>();
+			slot.Tipo = tipos.Material;
+			slot.IJ = this;
+			slot.ID = i;
+			nuevoSlot.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 	/// <summary>
@@ -444,19 +443,18 @@ public class Inventario : MonoBehaviour
 		this.VentanaAvatars.transform.parent.gameObject.SetActive(value: true);
 		for (int i = 0; i < this.Avatars.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.AvatarPrefab);
-			gameObject.transform.SetParent(this.VentanaAvatars.transform);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.GetComponent<CambiarAvatar>().ActualizarDatos(this);
+			GameObject entradaAvatar = UnityEngine.Object.Instantiate(this.AvatarPrefab);
+			entradaAvatar.transform.SetParent(this.VentanaAvatars.transform);
+			entradaAvatar.transform.localScale = new Vector3(1f, 1f, 1f);
+			entradaAvatar.GetComponent<CambiarAvatar>().ActualizarDatos(this);
 		}
 	}
 	public void CerrarSeleccionAvatar()
 	{
 		// Destroys from the last child down.
-		int num = this.VentanaAvatars.transform.childCount - 1;
-		for (int num2 = num; num2 > -1; num2--)
+		for (int i = this.VentanaAvatars.transform.childCount - 1; i > -1; i--)
 		{
-			UnityEngine.Object.Destroy(this.VentanaAvatars.transform.GetChild(num2).gameObject);
+			UnityEngine.Object.Destroy(this.VentanaAvatars.transform.GetChild(i).gameObject);
 		}
 		this.VentanaAvatars.transform.parent.gameObject.SetActive(value: false);
 	}
@@ -466,7 +464,7 @@ public class Inventario : MonoBehaviour
 	/// </summary>
 	public static bool Conectado()
 	{
-		string text = string.Empty;
+		string respuesta = string.Empty;
 		HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("http://google.com");
 		try
 		{
@@ -477,12 +475,11 @@ public class Inventario : MonoBehaviour
 			}
 			using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
 			{
-				char[] array = new char[80];
-				streamReader.Read(array, 0, array.Length);
-				char[] array2 = array;
-				foreach (char c in array2)
+				char[] bufer = new char[80];
+				streamReader.Read(bufer, 0, bufer.Length);
+				foreach (char c in bufer)
 				{
-					text += c;
+					respuesta += c;
 				}
 			}
 			return true;
@@ -843,7 +840,7 @@ public class Inventario : MonoBehaviour
 	/// <summary>
 	/// Runs only on the map scene. A pending Pve flag first spends one life. Lives then regenerate
 	/// at one per SegundosPorVida (900 s) up to VidasMaximas (10). Example: 7 lives with the last
-	/// regen 2000 s ago gives num = 2, so 9 lives, and UltimaVida moves forward 1800 s so the other
+	/// regen 2000 s ago gives vidasGanadas = 2, so 9 lives, and UltimaVida moves forward 1800 s so the other
 	/// 200 s count toward the next life.
 	/// </summary>
 	public void AumentarVidas()
@@ -860,23 +857,22 @@ public class Inventario : MonoBehaviour
 		if (GoogleManager.Instance.Progress.Vidas < VidasMaximas && !GoogleManager.Instance.Progress.VidasIlimitadas)
 		{
 			TiempoTrancurridoVidas = DateTime.Now.Subtract(UltimaVida);
-			int num = (int)(TiempoTrancurridoVidas.TotalSeconds / (double)SegundosPorVida);
-			if (num + GoogleManager.Instance.Progress.Vidas <= VidasMaximas)
+			int vidasGanadas = (int)(TiempoTrancurridoVidas.TotalSeconds / SegundosPorVida);
+			if (vidasGanadas + GoogleManager.Instance.Progress.Vidas <= VidasMaximas)
 			{
-				GoogleManager.Instance.Progress.CambiarVidas(num);
+				GoogleManager.Instance.Progress.CambiarVidas(vidasGanadas);
 				if (GoogleManager.Instance.Progress.Vidas == VidasMaximas)
 				{
 					UltimaVida = DateTime.Now;
 				}
 				else
 				{
-					UltimaVida = UltimaVida.AddSeconds((double)(num * SegundosPorVida));
+					UltimaVida = UltimaVida.AddSeconds(vidasGanadas * SegundosPorVida);
 				}
 			}
 			else
 			{
-				int value = VidasMaximas - GoogleManager.Instance.Progress.Vidas;
-				GoogleManager.Instance.Progress.CambiarVidas(value);
+				GoogleManager.Instance.Progress.CambiarVidas(VidasMaximas - GoogleManager.Instance.Progress.Vidas);
 				UltimaVida = DateTime.Now;
 			}
 		}
@@ -987,7 +983,7 @@ public class Inventario : MonoBehaviour
 	/// </summary>
 	public void AgregarObjeto(int id, int c, int contraseña)
 	{
-		int num = c;
+		int cantidad = c;
 		if (contraseña != 189007)
 		{
 			return;
@@ -997,7 +993,7 @@ public class Inventario : MonoBehaviour
 		// index, so mail goes out only when no slot was free.
 		if (DataBase[id].Tipo == tipos.Pieza)
 		{
-			num = 0;
+			cantidad = 0;
 			for (int i = 0; i < Herramientas.Length; i++)
 			{
 				if (Herramientas[i].ID == -1)
@@ -1008,7 +1004,7 @@ public class Inventario : MonoBehaviour
 				}
 				if (i == Herramientas.Length - 1)
 				{
-					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, cantidad), 189007);
 					Debug.Log("lleno");
 				}
 			}
@@ -1019,7 +1015,7 @@ public class Inventario : MonoBehaviour
 			// by catalogue ID, not by slot.
 			if (DataBase[id].Acomular && RevisarSiExiste(id))
 			{
-				Cantidad[id] += num;
+				Cantidad[id] += cantidad;
 				Guardar();
 				return;
 			}
@@ -1029,14 +1025,14 @@ public class Inventario : MonoBehaviour
 				{
 					if (Consumibles[j].ID == -1)
 					{
-						Cantidad[id] = num;
+						Cantidad[id] = cantidad;
 						Consumibles[j] = new Item(DataBase[id]);
 						Guardar();
 						break;
 					}
 					if (j == Consumibles.Length - 1)
 					{
-						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, cantidad), 189007);
 						Debug.Log("lleno");
 					}
 				}
@@ -1052,7 +1048,7 @@ public class Inventario : MonoBehaviour
 				}
 				if (k == Consumibles.Length - 1)
 				{
-					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, cantidad), 189007);
 					Debug.Log("lleno");
 				}
 			}
@@ -1061,7 +1057,7 @@ public class Inventario : MonoBehaviour
 		{
 			if (DataBase[id].Acomular && RevisarSiExiste(id))
 			{
-				Cantidad[id] += num;
+				Cantidad[id] += cantidad;
 				Guardar();
 				return;
 			}
@@ -1071,14 +1067,14 @@ public class Inventario : MonoBehaviour
 				{
 					if (Materiales[l].ID == -1)
 					{
-						Cantidad[id] = num;
+						Cantidad[id] = cantidad;
 						Materiales[l] = new Item(DataBase[id]);
 						Guardar();
 						break;
 					}
 					if (l == Materiales.Length - 1)
 					{
-						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+						AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, cantidad), 189007);
 						Debug.Log("lleno");
 					}
 				}
@@ -1094,7 +1090,7 @@ public class Inventario : MonoBehaviour
 				}
 				if (m == Materiales.Length - 1)
 				{
-					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, num), 189007);
+					AC.AgregarCorreo(new Correo().NuevoCorreo(1f, TipoRegalo.Objeto, id, cantidad), 189007);
 					Debug.Log("lleno");
 				}
 			}
@@ -1140,46 +1136,46 @@ public class Inventario : MonoBehaviour
 	}
 	private string CorreoString()
 	{
-		string text = string.Empty;
+		string resultado = string.Empty;
 		if (AC != null && AC.Correos.Count > 0)
 		{
-			text += AC.Correos[0].DatosString();
+			resultado += AC.Correos[0].DatosString();
 			if (AC.Correos.Count > 1)
 			{
 				for (int i = 1; i < AC.Correos.Count; i++)
 				{
-					text = text + "#" + AC.Correos[i].DatosString();
+					resultado = resultado + "#" + AC.Correos[i].DatosString();
 				}
 			}
 		}
-		return text;
+		return resultado;
 	}
 	private void RecuperarCorreos(string d)
 	{
 		// The '#' separator must not appear inside a single mail's DatosString.
-		string[] array = d.Split('#');
-		for (int i = 0; i < array.Length; i++)
+		string[] partes = d.Split('#');
+		for (int i = 0; i < partes.Length; i++)
 		{
 			Correo correo = new Correo();
-			correo.StringDatos(array[i]);
+			correo.StringDatos(partes[i]);
 			AC.AgregarCorreo(correo, 189007);
 		}
 	}
 	private string PremiosEventoString()
 	{
-		string text = string.Empty;
+		string resultado = string.Empty;
 		if (AE != null && AE.Premios.Length > 0)
 		{
-			text += AE.Premios[0].DatosString();
+			resultado += AE.Premios[0].DatosString();
 			if (AE.Premios.Length > 1)
 			{
 				for (int i = 1; i < AE.Premios.Length; i++)
 				{
-					text = text + "#" + AE.Premios[i].DatosString();
+					resultado = resultado + "#" + AE.Premios[i].DatosString();
 				}
 			}
 		}
-		return text;
+		return resultado;
 	}
 	/// <summary>
 	/// Fills existing prizes by position, so the saved string may hold no more entries than
@@ -1187,10 +1183,10 @@ public class Inventario : MonoBehaviour
 	/// </summary>
 	private void RecuperarPremiosEventos(string d)
 	{
-		string[] array = d.Split('#');
-		for (int i = 0; i < array.Length; i++)
+		string[] partes = d.Split('#');
+		for (int i = 0; i < partes.Length; i++)
 		{
-			AE.Premios[i].StringDatos(array[i]);
+			AE.Premios[i].StringDatos(partes[i]);
 		}
 	}
 	/// <summary>
@@ -1556,33 +1552,33 @@ public class Inventario : MonoBehaviour
 	/// </summary>
 	public string ItemArrayToString(Item[] item)
 	{
-		string text = string.Empty;
-		text += ItemToString(item[0]);
+		string resultado = string.Empty;
+		resultado += ItemToString(item[0]);
 		for (int i = 1; i < item.Length; i++)
 		{
-			text = text + "#" + ItemToString(item[i]);
+			resultado = resultado + "#" + ItemToString(item[i]);
 		}
-		return text;
+		return resultado;
 	}
-	public string IntArrayToString(int[] Array)
+	public string IntArrayToString(int[] valores)
 	{
-		string text = string.Empty;
-		text += Array[0];
-		for (int i = 1; i < Array.Length; i++)
+		string resultado = string.Empty;
+		resultado += valores[0];
+		for (int i = 1; i < valores.Length; i++)
 		{
-			text = text + "#" + Array[i];
+			resultado = resultado + "#" + valores[i];
 		}
-		return text;
+		return resultado;
 	}
 	public int[] ItemArraySplit(string d)
 	{
-		string[] array = d.Split('#');
-		int[] array2 = new int[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		string[] partes = d.Split('#');
+		int[] valores = new int[partes.Length];
+		for (int i = 0; i < partes.Length; i++)
 		{
-			array2[i] = Convert.ToInt32(array[i]);
+			valores[i] = Convert.ToInt32(partes[i]);
 		}
-		return array2;
+		return valores;
 	}
 	public string[] ArraySplit(string d)
 	{
@@ -1604,8 +1600,8 @@ public class Inventario : MonoBehaviour
 	public Item ItemFromString(string d)
 	{
 		Item item = new Item();
-		string[] array = d.Split('&');
-		item.ID = Convert.ToInt32(array[0]);
+		string[] campos = d.Split('&');
+		item.ID = Convert.ToInt32(campos[0]);
 		if (item.ID > -1)
 		{
 			item.Nombre = new string[DataBase[item.ID].Nombre.Length];
@@ -1619,20 +1615,20 @@ public class Inventario : MonoBehaviour
 				item.Descripcion[j] = DataBase[item.ID].Descripcion[j];
 			}
 		}
-		item.Tipo = (tipos)Enum.Parse(typeof(tipos), array[1]);
-		item.Pieza = (TipoPieza)Enum.Parse(typeof(TipoPieza), array[2]);
-		item.Nivel = Convert.ToInt32(array[3]);
-		item.Calidad = Convert.ToInt32(array[4]);
-		item.Valor = Convert.ToInt32(array[5]);
-		item.Acomular = Convert.ToBoolean(array[6]);
-		item.Consumo = Convert.ToInt32(array[7]);
-		item.Movimientos = Convert.ToInt32(array[8]);
-		item.Tiempo = Convert.ToInt32(array[9]);
-		item.Gravedad = float.Parse(array[10]);
-		item.Energia = Convert.ToInt32(array[11]);
-		item.Recarga = Convert.ToInt32(array[12]);
-		item.Uso = (TipoUso)Enum.Parse(typeof(TipoUso), array[13]);
-		item.Espera = float.Parse(array[14]);
+		item.Tipo = (tipos)Enum.Parse(typeof(tipos), campos[1]);
+		item.Pieza = (TipoPieza)Enum.Parse(typeof(TipoPieza), campos[2]);
+		item.Nivel = Convert.ToInt32(campos[3]);
+		item.Calidad = Convert.ToInt32(campos[4]);
+		item.Valor = Convert.ToInt32(campos[5]);
+		item.Acomular = Convert.ToBoolean(campos[6]);
+		item.Consumo = Convert.ToInt32(campos[7]);
+		item.Movimientos = Convert.ToInt32(campos[8]);
+		item.Tiempo = Convert.ToInt32(campos[9]);
+		item.Gravedad = float.Parse(campos[10]);
+		item.Energia = Convert.ToInt32(campos[11]);
+		item.Recarga = Convert.ToInt32(campos[12]);
+		item.Uso = (TipoUso)Enum.Parse(typeof(TipoUso), campos[13]);
+		item.Espera = float.Parse(campos[14]);
 		return item;
 	}
 	/// <summary>
@@ -1673,103 +1669,103 @@ public class Inventario : MonoBehaviour
 	/// </summary>
 	private void AsignarDrops()
 	{
-		GameObject gameObject = Mapa.transform.GetChild(0).transform.GetChild(0).transform.GetChild(1)
+		GameObject contenedorNiveles = Mapa.transform.GetChild(0).transform.GetChild(0).transform.GetChild(1)
 			.gameObject;
-		int num = 1;
-		int num2 = 0;
-		int num3 = 262;
-		for (int i = 0; i < gameObject.transform.childCount; i++)
+		int cantidadDrop = 1;
+		int extraProbabilidad = 0;
+		int siguiente = 262;
+		for (int i = 0; i < contenedorNiveles.transform.childCount; i++)
 		{
-			if (!(gameObject.transform.GetChild(i).gameObject != null))
+			if (contenedorNiveles.transform.GetChild(i).gameObject == null)
 			{
 				continue;
 			}
-			BotonNivel component = gameObject.transform.GetChild(i).GetComponent<BotonNivel>();
+			BotonNivel boton = contenedorNiveles.transform.GetChild(i).GetComponent<BotonNivel>();
 			// Entry 0 cycles catalogue IDs 262..275, which is 14 IDs. Buttons 0..13 get amount 1
 			// at probability 20, and button 14 starts again at 262 with amount 2. After the amount
 			// reaches 5, each further wrap raises probability by 1 instead.
-			if (num3 < 276)
+			if (siguiente < 276)
 			{
-				component.Objetos[0].ID = num3;
-				component.Objetos[0].Cantidad = num;
-				component.Objetos[0].Probabilidad = num2 + 20;
-				num3++;
+				boton.Objetos[0].ID = siguiente;
+				boton.Objetos[0].Cantidad = cantidadDrop;
+				boton.Objetos[0].Probabilidad = extraProbabilidad + 20;
+				siguiente++;
 				continue;
 			}
-			num3 = 262;
-			if (num < 5)
+			siguiente = 262;
+			if (cantidadDrop < 5)
 			{
-				num++;
+				cantidadDrop++;
 			}
 			else
 			{
-				num2++;
+				extraProbabilidad++;
 			}
-			component.Objetos[0].ID = num3;
-			component.Objetos[0].Cantidad = num;
-			component.Objetos[0].Probabilidad = num2 + 20;
-			num3++;
+			boton.Objetos[0].ID = siguiente;
+			boton.Objetos[0].Cantidad = cantidadDrop;
+			boton.Objetos[0].Probabilidad = extraProbabilidad + 20;
+			siguiente++;
 		}
-		num3 = 0;
-		num = 1;
-		num2 = 0;
-		List<int> list = new List<int>();
+		siguiente = 0;
+		cantidadDrop = 1;
+		extraProbabilidad = 0;
+		List<int> candidatos = new List<int>();
 		// The entry 1 pool holds consumables of quality 0, then 1, then 2, skipping index 8. It is
 		// cycled the same way, with probability lowered by 2 for each quality level.
 		for (int j = 0; j < DataBase.Count; j++)
 		{
 			if (DataBase[j].Tipo == tipos.Consumible && DataBase[j].Calidad == 0)
 			{
-				list.Add(j);
+				candidatos.Add(j);
 			}
 		}
 		for (int k = 0; k < DataBase.Count; k++)
 		{
 			if (DataBase[k].Tipo == tipos.Consumible && DataBase[k].Calidad == 1)
 			{
-				list.Add(k);
+				candidatos.Add(k);
 			}
 		}
 		for (int l = 0; l < DataBase.Count; l++)
 		{
 			if (DataBase[l].Tipo == tipos.Consumible && DataBase[l].Calidad == 2 && l != 8)
 			{
-				list.Add(l);
+				candidatos.Add(l);
 			}
 		}
-		for (int m = 0; m < gameObject.transform.childCount; m++)
+		for (int m = 0; m < contenedorNiveles.transform.childCount; m++)
 		{
-			if (!(gameObject.transform.GetChild(m).gameObject != null))
+			if (contenedorNiveles.transform.GetChild(m).gameObject == null)
 			{
 				continue;
 			}
-			BotonNivel component2 = gameObject.transform.GetChild(m).GetComponent<BotonNivel>();
-			if (num3 < list.Count)
+			BotonNivel boton = contenedorNiveles.transform.GetChild(m).GetComponent<BotonNivel>();
+			if (siguiente < candidatos.Count)
 			{
-				component2.Objetos[1].ID = list[num3];
-				component2.Objetos[1].Cantidad = num;
-				component2.Objetos[1].Probabilidad = 20 + num2 - DataBase[component2.Objetos[1].ID].Calidad * 2;
-				num3++;
+				boton.Objetos[1].ID = candidatos[siguiente];
+				boton.Objetos[1].Cantidad = cantidadDrop;
+				boton.Objetos[1].Probabilidad = 20 + extraProbabilidad - DataBase[boton.Objetos[1].ID].Calidad * 2;
+				siguiente++;
 				continue;
 			}
-			num3 = 0;
-			if (num < 5)
+			siguiente = 0;
+			if (cantidadDrop < 5)
 			{
-				num++;
+				cantidadDrop++;
 			}
 			else
 			{
-				num2++;
+				extraProbabilidad++;
 			}
-			component2.Objetos[1].ID = list[num3];
-			component2.Objetos[1].Cantidad = num;
-			component2.Objetos[1].Probabilidad = 20 + num2 - DataBase[component2.Objetos[1].ID].Calidad * 2;
-			num3++;
+			boton.Objetos[1].ID = candidatos[siguiente];
+			boton.Objetos[1].Cantidad = cantidadDrop;
+			boton.Objetos[1].Probabilidad = 20 + extraProbabilidad - DataBase[boton.Objetos[1].ID].Calidad * 2;
+			siguiente++;
 		}
-		num3 = 0;
-		num = 1;
-		num2 = 0;
-		list.Clear();
+		siguiente = 0;
+		cantidadDrop = 1;
+		extraProbabilidad = 0;
+		candidatos.Clear();
 		for (int n = 0; n < DataBase.Count; n++)
 		{
 			if (DataBase[n].Tipo != tipos.Pieza || DataBase[n].Calidad > 2)
@@ -1783,7 +1779,7 @@ public class Inventario : MonoBehaviour
 			default:
 				if (DataBase[n].ID != 58)
 				{
-					list.Add(n);
+					candidatos.Add(n);
 				}
 				break;
 			case 42:
@@ -1793,62 +1789,62 @@ public class Inventario : MonoBehaviour
 				break;
 			}
 		}
-		List<int> list2 = new List<int>();
-		List<int> list3 = new List<int>();
-		List<int> list4 = new List<int>();
-		List<int> list5 = new List<int>();
-		List<int> list6 = new List<int>();
-		for (int num4 = 0; num4 < list.Count; num4++)
+		List<int> motores = new List<int>();
+		List<int> generadores = new List<int>();
+		List<int> engranajes = new List<int>();
+		List<int> nucleos = new List<int>();
+		List<int> amplificadores = new List<int>();
+		for (int i = 0; i < candidatos.Count; i++)
 		{
-			switch (DataBase[list[num4]].Pieza)
+			switch (DataBase[candidatos[i]].Pieza)
 			{
 			case TipoPieza.Motor:
-				list2.Add(list[num4]);
+				motores.Add(candidatos[i]);
 				break;
 			case TipoPieza.Generador:
-				list3.Add(list[num4]);
+				generadores.Add(candidatos[i]);
 				break;
 			case TipoPieza.Engranaje:
-				list4.Add(list[num4]);
+				engranajes.Add(candidatos[i]);
 				break;
 			case TipoPieza.NucleoEnergia:
-				list5.Add(list[num4]);
+				nucleos.Add(candidatos[i]);
 				break;
 			case TipoPieza.AmplificadorGravedad:
-				list6.Add(list[num4]);
+				amplificadores.Add(candidatos[i]);
 				break;
 			}
 		}
-		list.Clear();
+		candidatos.Clear();
 		// Interleaves the pool as Motor, Generador, Engranaje, NucleoEnergia,
 		// AmplificadorGravedad. Every other kind must have at least as many entries as Motor.
-		for (int num5 = 0; num5 < list2.Count; num5++)
+		for (int i = 0; i < motores.Count; i++)
 		{
-			list.Add(list2[num5]);
-			list.Add(list3[num5]);
-			list.Add(list4[num5]);
-			list.Add(list5[num5]);
-			list.Add(list6[num5]);
+			candidatos.Add(motores[i]);
+			candidatos.Add(generadores[i]);
+			candidatos.Add(engranajes[i]);
+			candidatos.Add(nucleos[i]);
+			candidatos.Add(amplificadores[i]);
 		}
-		for (int num6 = 0; num6 < gameObject.transform.childCount; num6++)
+		for (int i = 0; i < contenedorNiveles.transform.childCount; i++)
 		{
-			if (!(gameObject.transform.GetChild(num6).gameObject != null))
+			if (contenedorNiveles.transform.GetChild(i).gameObject == null)
 			{
 				continue;
 			}
-			BotonNivel component3 = gameObject.transform.GetChild(num6).GetComponent<BotonNivel>();
+			BotonNivel boton = contenedorNiveles.transform.GetChild(i).GetComponent<BotonNivel>();
 			// Each level gets the next part with no repeats. Once the pool runs out, later levels
 			// get ID -1 in entry 2.
-			if (num3 < list.Count)
+			if (siguiente < candidatos.Count)
 			{
-				component3.Objetos[2].ID = list[num3];
-				component3.Objetos[2].Cantidad = 0;
-				component3.Objetos[2].Probabilidad = 15 - DataBase[list[num6]].Calidad * 2;
-				num3++;
+				boton.Objetos[2].ID = candidatos[siguiente];
+				boton.Objetos[2].Cantidad = 0;
+				boton.Objetos[2].Probabilidad = 15 - DataBase[candidatos[i]].Calidad * 2;
+				siguiente++;
 			}
 			else
 			{
-				component3.Objetos[2].ID = -1;
+				boton.Objetos[2].ID = -1;
 			}
 		}
 	}
