@@ -258,9 +258,9 @@ public class WinningConditions : MonoBehaviour
 				}
 				for(int i = 0; i < gm.pieceTypes[0].skin.Length; i++){
 					if(Cantidad[i] > 0 && i < gm.NumOfActiveType){
-						int val = Cantidad[i] - gm.matchCount[i];
-						if(val > 0){
-							UICaramelos[i].ValorActual = UICaramelos[i].ValorMaximo - val;
+						int restantes = Cantidad[i] - gm.matchCount[i];
+						if(restantes > 0){
+							UICaramelos[i].ValorActual = UICaramelos[i].ValorMaximo - restantes;
 						}else if(UICaramelos[i] != null){
 							UICaramelos[i].ValorActual = UICaramelos[i].ValorMaximo;
 						}
@@ -273,8 +273,8 @@ public class WinningConditions : MonoBehaviour
 			if(RecolectarIngredientes){
 				foreach(Vector2 pos in treasureGoal){
 					foreach(GamePiece gp in treasureList){
-						Vector2 temp = new Vector2(gp.master.arrayRef[0], gp.master.arrayRef[1]);
-						if(temp == pos && !gp.master.isFalling){
+						Vector2 posicionPieza = new Vector2(gp.master.arrayRef[0], gp.master.arrayRef[1]);
+						if(posicionPieza == pos && !gp.master.isFalling){
 							ActualizarIngredientes(gp.thisPiece.GetComponent<SpriteRenderer>().sprite.name);
 							treasuresCollected++;
 							gp.pd.onPieceDestroyed(gp);
@@ -442,35 +442,35 @@ public class WinningConditions : MonoBehaviour
     {
         if (VentanaVictoria.activeSelf)
         {
-            TextoMultiLenguaje t = VentanaVictoria.transform.GetChild(5).transform.GetChild(2).transform.GetChild(3).transform.GetChild(0).GetComponent<TextoMultiLenguaje>();
+            TextoMultiLenguaje textoCompartir = VentanaVictoria.transform.GetChild(5).transform.GetChild(2).transform.GetChild(3).transform.GetChild(0).GetComponent<TextoMultiLenguaje>();
             switch (Compartido)
             {
                 case EstadoCompartir.Nada:
-                    string[] n = { "Compartir", "Share", "Partager", "Teilen", "Condividi" };
+                    string[] textosNada = { "Compartir", "Share", "Partager", "Teilen", "Condividi" };
                     for (int i = 0; i < 5; i++)
                     {
-                        t.Textos[i] = n[i];
+                        textoCompartir.Textos[i] = textosNada[i];
                     }
                     break;
                 case EstadoCompartir.Compartiendo:
-                    string[] n1 = { "Compartiendo...", "Sharing...", "Le partage...", "Teilen...", "Condivisione..." };
+                    string[] textosCompartiendo = { "Compartiendo...", "Sharing...", "Le partage...", "Teilen...", "Condivisione..." };
                     for (int i = 0; i < 5; i++)
                     {
-                        t.Textos[i] = n1[i];
+                        textoCompartir.Textos[i] = textosCompartiendo[i];
                     }
                     break;
                 case EstadoCompartir.Compartido:
-                    string[] n2 = { "Compartido.", "Shared.", "Partagé.", "Geteilt", "Ha condiviso." };
+                    string[] textosCompartido = { "Compartido.", "Shared.", "Partagé.", "Geteilt", "Ha condiviso." };
                     for (int i = 0; i < 5; i++)
                     {
-                        t.Textos[i] = n2[i];
+                        textoCompartir.Textos[i] = textosCompartido[i];
                     }
                     break;
                 case EstadoCompartir.Fallo:
-                    string[] n3 = { "Fallo", "Failure.", "Panne.", "Fehler.", "Fallimento." };
+                    string[] textosFallo = { "Fallo", "Failure.", "Panne.", "Fehler.", "Fallimento." };
                     for (int i = 0; i < 5; i++)
                     {
-                        t.Textos[i] = n3[i];
+                        textoCompartir.Textos[i] = textosFallo[i];
                     }
                     break;
             }
@@ -578,8 +578,8 @@ public class WinningConditions : MonoBehaviour
                     for (int i = 0; i < drops.Items.Length; i++)
                     {
                         drops.Items[i] = new Drop();
-                        string d = StringArraySplit(GoogleManager.Instance.Drops)[i];
-                        drops.Items[i].StringDatos(d);
+                        string datosDrop = StringArraySplit(GoogleManager.Instance.Drops)[i];
+                        drops.Items[i].StringDatos(datosDrop);
                     }
                 }
                 drops.GetDrop();
@@ -587,9 +587,9 @@ public class WinningConditions : MonoBehaviour
                 MostrarVentanaFinal(Gano, (int)gm.score, ganarEstrella, SceneManager.GetActiveScene().buildIndex * ganarEstrella);
             }
 			GoogleManager.Instance.Progress.CambiarDinero((SceneManager.GetActiveScene().buildIndex * ganarEstrella), 189007);
-			int N = PlayerPrefs.GetInt("CalificarJuego");
-			N++;
-			PlayerPrefs.SetInt("CalificarJuego", N);
+			int contadorCalificar = PlayerPrefs.GetInt("CalificarJuego");
+			contadorCalificar++;
+			PlayerPrefs.SetInt("CalificarJuego", contadorCalificar);
 			IJ.Guardar();
 		}
 		else
@@ -618,10 +618,10 @@ public class WinningConditions : MonoBehaviour
              {
                  if (scores.Length > 0)
                  {
-                     int c = scores.Length;
-                     if (c > 3)
+                     int cantidadMostrar = scores.Length;
+                     if (cantidadMostrar > 3)
                      {
-                         c = 3;
+                         cantidadMostrar = 3;
                      }
                          ILeaderboard lb = PlayGamesPlatform.Instance.CreateLeaderboard();
                      lb.id = Inventario.Instance.Tableros[SceneManager.GetActiveScene().buildIndex - 1].ID;
@@ -636,7 +636,7 @@ public class WinningConditions : MonoBehaviour
                              Debug.Log("Error retrieving leaderboardi");
                          }
                      });
-                    for (int i = 0; i < c; i++)
+                    for (int i = 0; i < cantidadMostrar; i++)
                      {
                          if (!Mundial.transform.GetChild(i).gameObject.activeSelf)
                          {
@@ -764,19 +764,19 @@ public class WinningConditions : MonoBehaviour
 	{
 		Board board = getRandomBoard();//Pick a random board
 		gm.audioScript.convertingSpecialFx.play();//Sound is on.
-		gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
+		gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
 		//---
-		GameObject pieceManger = gm.pieceManager;
+		GameObject pieceManager = gm.pieceManager;
 		switch (UnityEngine.Random.Range(0, 3))
 		{
 			case 0://Horizontal
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), board.piece.slotNum);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), board.piece.slotNum);
 				break;
 			case 1://vertical
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), board.piece.slotNum);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), board.piece.slotNum);
 				break;
 			case 2://bomb
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), board.piece.slotNum);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), board.piece.slotNum);
 				break;
 		}
 	}
@@ -792,7 +792,7 @@ public class WinningConditions : MonoBehaviour
 	private void UsarObjeto(int numero)
 	{
 		Board board = getRandomBoard();
-		GameObject pieceManger = gm.pieceManager;
+		GameObject pieceManager = gm.pieceManager;
 		switch (numero)
 		{
 			case 0:
@@ -809,13 +809,13 @@ public class WinningConditions : MonoBehaviour
 				break;
 			case 8:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<SpecialFive>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<SpecialFive>(), 0);
 				break;
 			case 9:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<SpecialSix>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<SpecialSix>(), 0);
 				break;
 			case 10:
 			case 11:
@@ -825,64 +825,64 @@ public class WinningConditions : MonoBehaviour
 				break;
 			case 14:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				break;
 			case 15:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				break;
 			case 16:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				break;
 			case 17:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				CantidadEspeciales = 3;
 				break;
 			case 18:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				break;
 			case 19:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				break;
 			case 20:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				break;
 			case 21:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				CantidadEspeciales = 3;
 				break;
 			case 22:
@@ -893,22 +893,22 @@ public class WinningConditions : MonoBehaviour
 				break;
 			case 24:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				break;
 			case 25:
 				gm.audioScript.convertingSpecialFx.play();//Sound is on.
-				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], (int)board.arrayRef[1]);
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				gm.animScript.doAnim(animType.CONVERTSPEC, board.arrayRef[0], board.arrayRef[1]);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				break;
 			case 26:
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				break;
 			case 27:
 			case 28:
@@ -917,11 +917,11 @@ public class WinningConditions : MonoBehaviour
 				ActualizarObjOponente(numero);
 				break;
 			case 31:
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<VerticalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<VerticalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<HorizontalPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<HorizontalPiece>(), 0);
 				board = getRandomBoard();
-				board.convertToSpecialNoDestroy(pieceManger.GetComponent<BombPiece>(), 0);
+				board.convertToSpecialNoDestroy(pieceManager.GetComponent<BombPiece>(), 0);
 				break;
 			case 32:
 			case 33:
@@ -988,16 +988,16 @@ public class WinningConditions : MonoBehaviour
 	}
 	private Board getRandomBoard()
 	{
-		Board closestBoard;
+		Board randomBoard;
 		List<Board> Boards = new List<Board>();
 		// O(n)
 		//spawn in a special randomly in 1 of the boards; anyboard
 		Board[,] allBoard = gm.board;
-		int a = allBoard.GetLength(0);
-		int b = allBoard.GetLength(1);
-		for (int indexX = 0; indexX < a; indexX++)
+		int ancho = allBoard.GetLength(0);
+		int alto = allBoard.GetLength(1);
+		for (int indexX = 0; indexX < ancho; indexX++)
 		{
-			for (int indexY = 0; indexY < b; indexY++)
+			for (int indexY = 0; indexY < alto; indexY++)
 			{
 				Board board = allBoard[indexX, indexY];
 				Boards.Add(board);
@@ -1005,22 +1005,22 @@ public class WinningConditions : MonoBehaviour
 		}
 		while (Boards.Count > 0)
 		{
-			closestBoard = Boards[UnityEngine.Random.Range(0, Boards.Count)];
-			if (closestBoard.isFilled && closestBoard.piece.pd is NormalPiece)
+			randomBoard = Boards[UnityEngine.Random.Range(0, Boards.Count)];
+			if (randomBoard.isFilled && randomBoard.piece.pd is NormalPiece)
 			{
-				return closestBoard;
+				return randomBoard;
 			}
 			else
 			{
-				Boards.Remove(closestBoard);
+				Boards.Remove(randomBoard);
 			}
 		}
 		while (true)
 		{
-			closestBoard = gm.board[UnityEngine.Random.Range(0, gm.boardWidth), UnityEngine.Random.Range(0, gm.boardHeight)];
-			if (closestBoard.isFilled && !closestBoard.piece.pd.isSpecial)
+			randomBoard = gm.board[UnityEngine.Random.Range(0, gm.boardWidth), UnityEngine.Random.Range(0, gm.boardHeight)];
+			if (randomBoard.isFilled && !randomBoard.piece.pd.isSpecial)
 			{
-				return closestBoard;
+				return randomBoard;
 			}
 		}
 	}
@@ -1030,10 +1030,10 @@ public class WinningConditions : MonoBehaviour
 		//need to dynamiclly search currentboard, there might been board destroyed.
 		//recalculate all boards and put them into container called specialLeftOvers.
 		Board[,] allBoard = gm.board;
-		int a = allBoard.GetLength (0);
-		int b = allBoard.GetLength (1);
-		for (int indexX = 0; indexX < a; indexX++) {
-			for (int indexY = 0; indexY < b; indexY++) {
+		int ancho = allBoard.GetLength (0);
+		int alto = allBoard.GetLength (1);
+		for (int indexX = 0; indexX < ancho; indexX++) {
+			for (int indexY = 0; indexY < alto; indexY++) {
 				Board board = allBoard [indexX, indexY];
 				//did sort the specials out.
 				if(board.isFilled){
@@ -1542,15 +1542,15 @@ public class WinningConditions : MonoBehaviour
 	}
 	public void ModificarGravedad(int id)
 	{
-		Item a = IJ.DataBase[id];
+		Item objeto = IJ.DataBase[id];
 		ModificadorGravedad = new Contador();
-		StartCoroutine(ModificadorGravedad.Contar(a.Tiempo, a.ID));
+		StartCoroutine(ModificadorGravedad.Contar(objeto.Tiempo, objeto.ID));
 	}
 	public void ActivarBombaHumo(int id)
 	{
-		Item a = IJ.DataBase[id];
+		Item objeto = IJ.DataBase[id];
 		ComtroladorBombaHumo = new Contador();
-		StartCoroutine(ComtroladorBombaHumo.Contar(a.Tiempo, a.ID));
+		StartCoroutine(ComtroladorBombaHumo.Contar(objeto.Tiempo, objeto.ID));
 	}
 	public void ActualizarAparecer()
 	{
@@ -1719,14 +1719,14 @@ public class WinningConditions : MonoBehaviour
     }
 	void IncrementarMovimientos(int id)
 	{
-		int a = IJ.DataBase [id].Movimientos;
-		if (a < 1)
+		int movimientos = IJ.DataBase [id].Movimientos;
+		if (movimientos < 1)
 		{ 
 			return;
 		}
-		if (gm.moves - a > 0)
+		if (gm.moves - movimientos > 0)
 		{
-			gm.moves -= a;
+			gm.moves -= movimientos;
 		}
 		else
 		{
@@ -1735,14 +1735,14 @@ public class WinningConditions : MonoBehaviour
 	}
 	void IncrementarTiempo(int id)
 	{
-		float a = IJ.DataBase[id].Tiempo;
-		if (a < 1)
+		float tiempo = IJ.DataBase[id].Tiempo;
+		if (tiempo < 1)
 		{
 			return;
 		}
-		if (timeKeeper - a > 0)
+		if (timeKeeper - tiempo > 0)
 		{
-			timeKeeper -= a;
+			timeKeeper -= tiempo;
 		}
 		else
 		{
@@ -1751,29 +1751,28 @@ public class WinningConditions : MonoBehaviour
 	}
 	public int CalcularCaramelosRestantes()
 	{
-		int num = 0;
+		int restantes = 0;
 		for (int i = 0; i < gm.matchCount.Length; i++)
 		{
 			if (Cantidad[i] - gm.matchCount[i] > 0)
 			{
-				num += Cantidad[i] - gm.matchCount[i];
+				restantes += Cantidad[i] - gm.matchCount[i];
 			}
 		}
-		return num;
+		return restantes;
 	}
-	public string StringArrayJoin(string[] Array)
+	public string StringArrayJoin(string[] valores)
 	{
-		string a = Array[0];
-		for (int i = 1; i < Array.Length; i++)
+		string resultado = valores[0];
+		for (int i = 1; i < valores.Length; i++)
 		{
-			a += "#" + Array[i];
+			resultado += "#" + valores[i];
 		}
-		return a;
+		return resultado;
 	}
-	public string[] StringArraySplit(string d)
+	public string[] StringArraySplit(string datos)
 	{
-		string[] a = d.Split('#');
-		return a;
+		return datos.Split('#');
 	}
 	private string CampoRival(int indice)
 	{
@@ -1796,15 +1795,15 @@ public class WinningConditions : MonoBehaviour
 			}
 		}
 	}
-	public string IntArrayToString(int[] Array)
+	public string IntArrayToString(int[] valores)
 	{
-		string a = string.Empty;
-		a += Array[0].ToString();
-		for (int i = 1; i < Array.Length; i++)
+		string resultado = string.Empty;
+		resultado += valores[0].ToString();
+		for (int i = 1; i < valores.Length; i++)
 		{
-			a += "&" + Array[i];
+			resultado += "&" + valores[i];
 		}
-		return a;
+		return resultado;
 	}
 	public bool Terminado()
 	{
@@ -1840,24 +1839,24 @@ public class WinningConditions : MonoBehaviour
 	}
 	string ValorActualCaramelos()
 	{
-		string temp = gm.matchCount[0].ToString();
+		string resultado = gm.matchCount[0].ToString();
 		for (int i = 1; i < gm.matchCount.Length; i++)
 		{
-			temp += "&" + (gm.matchCount[i]).ToString();
+			resultado += "&" + (gm.matchCount[i]).ToString();
 		}
-		return temp;
+		return resultado;
 	}
-	float[] ValorActualBarra(string d)
+	float[] ValorActualBarra(string datos)
 	{
-		string[] de = d.Split('&');
-		float[] a = new float[de.Length];
-		for (int i = 0; i < de.Length; i++)
+		string[] partes = datos.Split('&');
+		float[] valores = new float[partes.Length];
+		for (int i = 0; i < partes.Length; i++)
 		{
 			float valor;
-			float.TryParse(de[i], out valor);
-			a[i] = valor;
+			float.TryParse(partes[i], out valor);
+			valores[i] = valor;
 		}
-		return a;
+		return valores;
 	}
 	IEnumerator RevisarScenaOponente()
 	{
@@ -1987,8 +1986,8 @@ public class WinningConditions : MonoBehaviour
 	{
 		try
 		{
-			IPHostEntry i = Dns.GetHostEntry("www.google.com");
-			Debug.Log(i.ToString());
+			IPHostEntry host = Dns.GetHostEntry("www.google.com");
+			Debug.Log(host.ToString());
 			return true;
 		}
 		catch
@@ -2052,8 +2051,7 @@ public class WinningConditions : MonoBehaviour
     {
         if (GoogleManager.Instance.Progress.GetLevelProgress(SceneManager.GetActiveScene().buildIndex).Stars > 0)
         {
-			GameObject Temporal = Instantiate(Inventario.Instance.Mapa.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).transform.GetChild(SceneManager.GetActiveScene().buildIndex).gameObject);
-			Temporal.GetComponent<BotonNivel>().ElegirNivel();
+			Instantiate(Inventario.Instance.Mapa.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).transform.GetChild(SceneManager.GetActiveScene().buildIndex).gameObject).GetComponent<BotonNivel>().ElegirNivel();
 			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }else
         {
@@ -2126,9 +2124,9 @@ public class WinningConditions : MonoBehaviour
         if (RecolectarIngredientes)
         {
             IngredientesRestantes = NumeroDeIngredientes - treasuresCollected;
-            BarManager prueba = gameObject.AddComponent<BarManager>();
-            mDatos[4] = prueba.StringBarrasValoresActuales(Ingredientes);
-            Destroy(prueba);
+            BarManager barraTemporal = gameObject.AddComponent<BarManager>();
+            mDatos[4] = barraTemporal.StringBarrasValoresActuales(Ingredientes);
+            Destroy(barraTemporal);
         }
 		if(DatosAnteriores != StringArrayJoin(mDatos))
 		{
