@@ -205,13 +205,13 @@ public class Correo
     /// </summary>
     public String DatosString()
     {
-        string Datos2 = string.Empty;
-        Datos2 += Recibido.ToString();
-        Datos2 += "&" + TiempoLimite.ToString();
-        Datos2 += "&" + Regalo.ToString();
-        Datos2 += "&" + IDObjeto.ToString();
-        Datos2 += "&" + Cantidad.ToString();
-        return Datos2;
+        string Datos = string.Empty;
+        Datos += Recibido.ToString();
+        Datos += "&" + TiempoLimite.ToString();
+        Datos += "&" + Regalo.ToString();
+        Datos += "&" + IDObjeto.ToString();
+        Datos += "&" + Cantidad.ToString();
+        return Datos;
     }
 
     public void StringDatos( string d)

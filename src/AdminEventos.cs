@@ -278,13 +278,13 @@ public class PremiosEvento
 
     public void StringDatos(string d)
     {
-        var D = d.Split('&');
-        mCompletado = Convert.ToBoolean(D[0]);
-        Conversacion = Convert.ToInt32(D[1]);
-        Dinero = Convert.ToInt32(D[2]);
-        AmechaCoint = Convert.ToInt32(D[3]);
-        Regalo = Convert.ToInt32(D[4]);
-        Cantidad = Convert.ToInt32(D[5]);
+        var campos = d.Split('&');
+        mCompletado = Convert.ToBoolean(campos[0]);
+        Conversacion = Convert.ToInt32(campos[1]);
+        Dinero = Convert.ToInt32(campos[2]);
+        AmechaCoint = Convert.ToInt32(campos[3]);
+        Regalo = Convert.ToInt32(campos[4]);
+        Cantidad = Convert.ToInt32(campos[5]);
     }
 
 }

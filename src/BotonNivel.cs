@@ -342,18 +342,18 @@ public class BotonNivel : MonoBehaviour {
     /// Joins with "#"; null or empty gives an empty string, and one element comes back unchanged,
     /// e.g. {"a","b","c"} gives "a#b#c".
     /// </summary>
-    public string StringArrayJoin(string[] Array)
+    public string StringArrayJoin(string[] valores)
     {
-        if (Array == null || Array.Length == 0)
+        if (valores == null || valores.Length == 0)
         {
             return string.Empty;
         }
-        string nombres = Array[0];
-        for (var i = 1; i < Array.Length; i++)
+        string unido = valores[0];
+        for (var i = 1; i < valores.Length; i++)
         {
-            nombres = nombres + "#" + Array[i];
+            unido = unido + "#" + valores[i];
         }
-        return nombres;
+        return unido;
     }
     /// <summary>
     /// Does nothing while the lock is showing.
@@ -519,20 +519,20 @@ public class BotonNivel : MonoBehaviour {
                 // An ID below zero marks an empty drop entry and gets no slot.
                 if (Objetos[i].ID > -1)
                 {
-                    GameObject A = Instantiate(SlotPrefab);
-                    A.transform.SetParent(ObjetosDrop.transform);
-                    A.transform.localScale = new Vector3(1f, 1f, 1f);
-                    Slots Sp = A.GetComponent<Slots>();
-                    Sp.Tipo = tipos.DBItem;
-                    Sp.ID = Objetos[i].ID;
+                    GameObject NuevoSlot = Instantiate(SlotPrefab);
+                    NuevoSlot.transform.SetParent(ObjetosDrop.transform);
+                    NuevoSlot.transform.localScale = new Vector3(1f, 1f, 1f);
+                    Slots SlotDrop = NuevoSlot.GetComponent<Slots>();
+                    SlotDrop.Tipo = tipos.DBItem;
+                    SlotDrop.ID = Objetos[i].ID;
                     // A count of 1 or less shows no "x" label.
                     if (Objetos[i].Cantidad > 1)
                     {
-                        Sp.Objeto.transform.GetChild(0).GetComponent<Text>().text = "x" + Objetos[i].Cantidad;
+                        SlotDrop.Objeto.transform.GetChild(0).GetComponent<Text>().text = "x" + Objetos[i].Cantidad;
                     }
                     else
                     {
-                        Sp.Objeto.transform.GetChild(0).GetComponent<Text>().text = string.Empty;
+                        SlotDrop.Objeto.transform.GetChild(0).GetComponent<Text>().text = string.Empty;
                     }
                 }
             }
@@ -540,12 +540,11 @@ public class BotonNivel : MonoBehaviour {
             #region Asignar reglas
             for (int i = 0; i < ReglasNivel.Count; i++)
             {
-                GameObject A = Instantiate(TextoPrefab);
-                A.transform.SetParent(MenuNivel.transform.GetChild(4).transform);
-                A.transform.localScale = new Vector3(1f, 1f, 1f);
+                GameObject NuevoTexto = Instantiate(TextoPrefab);
+                NuevoTexto.transform.SetParent(MenuNivel.transform.GetChild(4).transform);
+                NuevoTexto.transform.localScale = new Vector3(1f, 1f, 1f);
 
-                Text B = A.GetComponent<Text>();
-                B.text = ReglasNivel[i].Regla[(int)Inventario.Instance.Idioma];
+                NuevoTexto.GetComponent<Text>().text = ReglasNivel[i].Regla[(int)Inventario.Instance.Idioma];
             }
             // Called after the list is filled, so GoogleManager gets the rules of this level in
             // the current language.
@@ -598,13 +597,13 @@ public class Reglas
     /// </summary>
     public string ReglasString()
     {
-        string nombres = Regla[0];
+        string unido = Regla[0];
 
         for (var i = 1; i < Regla.Length; i++)
         {
-            nombres = nombres + "&" + Regla[i];
+            unido = unido + "&" + Regla[i];
         }
-        return nombres;
+        return unido;
     }
     /// <summary>
     /// Fills the existing array part by part; the input must split into no more parts than Regla

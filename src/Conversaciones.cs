@@ -143,7 +143,7 @@ public class Conversaciones : MonoBehaviour {
         }
         if (mensaje.MostrarObjeto == true)
         {
-            GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado) as GameObject;
+            GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado);
             BotonGO.transform.SetParent(Dialogos.transform);
             BotonGO.transform.localScale = new Vector3(10, 1, 1);
             BotonGO.transform.position = new Vector3(0, 0, 0);
@@ -171,7 +171,7 @@ public class Conversaciones : MonoBehaviour {
             StartCoroutine(Hablar());
             if (mensaje.MostrarObjeto == true)
             {
-                GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado) as GameObject;
+                GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado);
                 BotonGO.transform.SetParent(Dialogos.transform);
             }
         }
@@ -212,7 +212,7 @@ public class Conversaciones : MonoBehaviour {
         }
         if(mensaje.MostrarObjeto == true)
         {
-            GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado) as GameObject;
+            GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado);
             BotonGO.transform.SetParent(Dialogos.transform);
             BotonGO.transform.localScale = new Vector3(1, 1, 1);
         }
@@ -247,7 +247,7 @@ public class Conversaciones : MonoBehaviour {
             StartCoroutine(Hablar());
             if (mensaje.MostrarObjeto == true)
             {
-                GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado) as GameObject;
+                GameObject BotonGO = Instantiate(mensaje.ObjetoMostrado);
                 BotonGO.transform.SetParent(Dialogos.transform);
                 BotonGO.transform.localScale = new Vector3(1, 1, 1);
             }

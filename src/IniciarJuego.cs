@@ -35,20 +35,20 @@ public class IniciarJuego : MonoBehaviour {
         if (DataManager.GameLogic.GoogleManager.Instance.RoomMultyJugador != null && DataManager.GameLogic.GoogleManager.Instance.RoomMultyJugador != string.Empty)
         {
             WC.Juego = TipoJuego.Pvp;
-            Room RollInfo = new Room(DataManager.GameLogic.GoogleManager.Instance.RoomMultyJugador);
-            if (RollInfo.RecolectarIngredientes)
+            Room Sala = new Room(DataManager.GameLogic.GoogleManager.Instance.RoomMultyJugador);
+            if (Sala.RecolectarIngredientes)
             {
                 WC.GetComponent<GameManager>().newPieceMode = NewPieceMethod.FallByGravity;
             }
 
-            int i = Random.Range(0, Inventario.Instance.MusicaPvp.Length);
-            if (Inventario.Instance.MusicaPvp[i] != null)
+            int indiceMusica = Random.Range(0, Inventario.Instance.MusicaPvp.Length);
+            if (Inventario.Instance.MusicaPvp[indiceMusica] != null)
             {
-                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[i];
+                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[indiceMusica];
             }
             else
             {
-                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[(i + Inventario.Instance.MusicaPvp.Length - 1) % Inventario.Instance.MusicaPvp.Length];
+                WC.GetComponent<AudioPlayer>().bgm[0] = Inventario.Instance.MusicaPvp[(indiceMusica + Inventario.Instance.MusicaPvp.Length - 1) % Inventario.Instance.MusicaPvp.Length];
             }
         }
         else if(WC.Juego != TipoJuego.Pvp)
@@ -123,10 +123,9 @@ public class IniciarJuego : MonoBehaviour {
                 IniciarPartida();
                 break;
             case TipoJuego.Tutorial:
-                DataManager.GameLogic.GoogleManager gm = DataManager.GameLogic.GoogleManager.Instance;
                 // No star on this scene's level means a first attempt, so the introduction
                 // dialogue plays instead of the rules.
-                if (gm.Progress.GetLevelProgress(SceneManager.GetActiveScene().buildIndex).Stars < 1)
+                if (DataManager.GameLogic.GoogleManager.Instance.Progress.GetLevelProgress(SceneManager.GetActiveScene().buildIndex).Stars < 1)
                 {
                     CJ.Iniciar(WC.NumeroIntroduccionInicio);
                 }
@@ -167,10 +166,9 @@ public class IniciarJuego : MonoBehaviour {
         }
     }
 
-    public string[] StringArraySplit(string d)
+    public string[] StringArraySplit(string datos)
     {
-        string[] split = d.Split('#');
-        return split;
+        return datos.Split('#');
     }
 
     private void AsignarReglas()
@@ -181,7 +179,7 @@ public class IniciarJuego : MonoBehaviour {
             // One text object per '#'-separated rule.
             for (int i = 0; i < WC.StringArraySplit(DataManager.GameLogic.GoogleManager.Instance.Reglas).Length; i++)
             {
-                GameObject Regla = Instantiate(ReglasTextPrefab) as GameObject;
+                GameObject Regla = Instantiate(ReglasTextPrefab);
                 Regla.transform.SetParent(BGTexto.transform);
                 // Reparenting keeps world scale, so local scale is reset to 1 under the rules
                 // panel.

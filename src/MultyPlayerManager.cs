@@ -460,8 +460,8 @@ public class MultyPlayerManager : MonoBehaviour
     {
         try
         {
-            IPHostEntry i = Dns.GetHostEntry("www.google.com");
-            Debug.Log(i.ToString());
+            IPHostEntry Entrada = Dns.GetHostEntry("www.google.com");
+            Debug.Log(Entrada.ToString());
             return true;
         }
         catch
@@ -477,8 +477,8 @@ public class MultyPlayerManager : MonoBehaviour
             using (System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping())
             {
                 string host = "www.google.com";
-                PingReply Pinge = ping.Send(host);
-                if (Pinge.Status == IPStatus.Success)
+                PingReply Respuesta = ping.Send(host);
+                if (Respuesta.Status == IPStatus.Success)
                 {
                     return true;
                 }
@@ -536,21 +536,20 @@ public class MultyPlayerManager : MonoBehaviour
     /// <summary>
     /// Null entries join as empty fields. A fresh Datos gives "Cliente##482113########".
     /// </summary>
-    public string StringArrayJoin(string[] Array)
+    public string StringArrayJoin(string[] valores)
     {
-        string Temporal = Array[0];
-        for (int I = 1; I < Array.Length; I++)
+        string Unido = valores[0];
+        for (int I = 1; I < valores.Length; I++)
         {
-            Temporal = Temporal + "#" + Array[I];
+            Unido = Unido + "#" + valores[I];
         }
-        return Temporal;
+        return Unido;
     }
-    public string[] StringArraySplit(string d)
+    public string[] StringArraySplit(string datos)
     {
         // Empty fields survive as empty strings, so field positions stay fixed. A null string
         // throws.
-        string[] sArray = d.Split(new char[] { '#' });
-        return sArray;
+        return datos.Split(new char[] { '#' });
     }
     void ActualizarAvatar()
     {

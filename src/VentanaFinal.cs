@@ -78,12 +78,12 @@ public class VentanaFinal : MonoBehaviour
                 // shown from then on. The text must parse as a number, which is why Start sets it
                 // to "0".
                 float Calculo = Mathf.Lerp(float.Parse(PuntuacionText.text), Puntuacion, Suavizar);
-                int Calculo2 = (int)Calculo;
-                PuntuacionText.text = Calculo2.ToString();
+                int PuntuacionMostrada = (int)Calculo;
+                PuntuacionText.text = PuntuacionMostrada.ToString();
 
-                if (Calculo2 != Anterior)
+                if (PuntuacionMostrada != Anterior)
                 {
-                    Anterior = Calculo2;
+                    Anterior = PuntuacionMostrada;
                 }
                 else
                 {

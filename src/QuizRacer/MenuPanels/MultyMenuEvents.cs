@@ -132,9 +132,7 @@ namespace QuizRacer.MenuPanels
             {
                 mStatusMsg = msg;
                 statusText.SetActive(true);
-                Text statusMessageObject = statusText.GetComponentInChildren<Text>();
-
-                statusMessageObject.text = msg;
+                statusText.GetComponentInChildren<Text>().text = msg;
 
                 if (error)
                 {
@@ -233,24 +231,23 @@ namespace QuizRacer.MenuPanels
         }
 
 
-        public string StringArrayJoin(string[] Array)
+        public string StringArrayJoin(string[] valores)
         {
 
             // An empty array throws here; null elements join as empty text.
-            string joiner = Array[0];
-            for (int i = 1; i < Array.Length; i++)
+            string joiner = valores[0];
+            for (int i = 1; i < valores.Length; i++)
             {
-                joiner += "#" + Array[i];
+                joiner += "#" + valores[i];
             }
             return joiner;
         }
 
-        public string[] StringArraySplit(string d)
+        public string[] StringArraySplit(string datos)
         {
 
             // Empty fields are kept, so "Cliente##5" splits into three parts with an empty middle.
-            string[] dev = d.Split('#');
-            return dev;
+            return datos.Split('#');
         }
     }
 }
