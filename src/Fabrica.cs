@@ -256,8 +256,7 @@ public class Fabrica : MonoBehaviour {
 	{
 		// Children are destroyed from last to first, so a backward walk keeps the remaining
 		// indices valid.
-		int i = Botones.transform.childCount-1;
-		for(int u = i; u > -1; u = u-1)
+		for(int u = Botones.transform.childCount-1; u > -1; u = u-1)
 		{
 			Destroy(Botones.transform.GetChild(u).gameObject);
 		}
@@ -290,11 +289,11 @@ public class Fabrica : MonoBehaviour {
 		// clear stale rows.
 		ID = -1;
 		AnteriorID = -1;
-		foreach (Transform A in transform)
+		foreach (Transform Hijo in transform)
 		{
-			if (!A.gameObject.activeSelf)
+			if (!Hijo.gameObject.activeSelf)
 			{
-				A.gameObject.SetActive(true);
+				Hijo.gameObject.SetActive(true);
 				
 			}
 		}
@@ -312,11 +311,11 @@ public class Fabrica : MonoBehaviour {
 		
 		DatosObjeto.SetActive(false);
 		
-		foreach (Transform A in transform)
+		foreach (Transform Hijo in transform)
 		{
-			if (A.gameObject.activeSelf)
+			if (Hijo.gameObject.activeSelf)
 			{
-				A.gameObject.SetActive(false);
+				Hijo.gameObject.SetActive(false);
 			}
 		}
 	}

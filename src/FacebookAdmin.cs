@@ -102,12 +102,12 @@ public class FacebookAdmin : MonoBehaviour {
     /// <summary>
     /// Pausa Juego
     /// </summary>
-    /// <param name="isGamneShown"></param>
-    private void onHideUnity(bool isGamneShown)
+    /// <param name="isGameShown"></param>
+    private void onHideUnity(bool isGameShown)
     {
         // The SDK reports false while its overlay covers the game; timeScale 0 freezes time-based
         // gameplay until it reports true.
-        if (!isGamneShown)
+        if (!isGameShown)
         {
             /// <summary>
             /// Pausa el Juego

@@ -155,7 +155,7 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 	public void Detalles()
 	{
 		//Mostrar datos del objeto.
-		int index = -1;
+		int IndicePieza = -1;
 		if (item.ID < 0)
 		{
 			if (DatosObjeto.activeSelf)
@@ -191,65 +191,65 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 			if (!DatosObjeto.activeSelf) { DatosObjeto.SetActive(true); }
 			// Type 0 is treated as equipment. Its Pieza value picks which equipped slot to compare
 			// against.
-			if ((int)IJ.DataBase[item.ID].Tipo == 0)
+			if (IJ.DataBase[item.ID].Tipo == tipos.Pieza)
 			{
-				index = (int)IJ.DataBase[item.ID].Pieza;
+				IndicePieza = (int)IJ.DataBase[item.ID].Pieza;
 				if (!Estatus.activeSelf)
 				{ Estatus.SetActive(true); }
 				if (ConsumibleEstatus.activeSelf)
 				{ ConsumibleEstatus.SetActive(false); }
 				Estatus.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = (IJ.DataBase[item.ID].Movimientos).ToString();
-				Estatus.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(index, tipos.Equipados).Movimientos).ToString();
+				Estatus.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Movimientos).ToString();
 				// Each stat row has the same layout: child 0 shows this item's value, child
 				// 1/child 0 shows the equipped value. The larger value is green and the smaller
 				// red, for every stat, and equal values are both white. For example, Tiempo 5
 				// against an equipped 3 colours "5s" green and "3s" red.
-				if (IJ.DataBase[item.ID].Movimientos > IJ.DatosObjetos(index, tipos.Equipados).Movimientos)
+				if (IJ.DataBase[item.ID].Movimientos > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Movimientos)
 				{
 					Estatus.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Movimientos < IJ.DatosObjetos(index, tipos.Equipados).Movimientos)
+				else if (IJ.DataBase[item.ID].Movimientos < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Movimientos)
 				{
 					Estatus.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Movimientos == IJ.DatosObjetos(index, tipos.Equipados).Movimientos)
+				else if (IJ.DataBase[item.ID].Movimientos == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Movimientos)
 				{
 					Estatus.transform.GetChild(0).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 				}
 				Estatus.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DataBase[item.ID].Tiempo).ToString() + "s";
-				Estatus.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(index, tipos.Equipados).Tiempo) + "s";
-				if (IJ.DataBase[item.ID].Tiempo > IJ.DatosObjetos(index, tipos.Equipados).Tiempo)
+				Estatus.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Tiempo) + "s";
+				if (IJ.DataBase[item.ID].Tiempo > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Tiempo)
 				{
 					Estatus.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Tiempo < IJ.DatosObjetos(index, tipos.Equipados).Tiempo)
+				else if (IJ.DataBase[item.ID].Tiempo < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Tiempo)
 				{
 					Estatus.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Tiempo == IJ.DatosObjetos(index, tipos.Equipados).Tiempo)
+				else if (IJ.DataBase[item.ID].Tiempo == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Tiempo)
 				{
 					Estatus.transform.GetChild(1).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 				}
 				// Espera is shown with a leading minus sign, so 2 displays as "-2s".
 				Estatus.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().text = ("-" + (IJ.DataBase[item.ID].Espera).ToString() + "s");
-				Estatus.transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = ("-" + (IJ.DatosObjetos(index, tipos.Equipados).Espera) + "s");
-				if (IJ.DataBase[item.ID].Espera > IJ.DatosObjetos(index, tipos.Equipados).Espera)
+				Estatus.transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = ("-" + (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Espera) + "s");
+				if (IJ.DataBase[item.ID].Espera > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Espera)
 				{
 					Estatus.transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Espera < IJ.DatosObjetos(index, tipos.Equipados).Espera)
+				else if (IJ.DataBase[item.ID].Espera < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Espera)
 				{
 					Estatus.transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Espera == IJ.DatosObjetos(index, tipos.Equipados).Espera)
+				else if (IJ.DataBase[item.ID].Espera == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Espera)
 				{
 					Estatus.transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().color = Color.white;
@@ -257,69 +257,69 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 				// Gravedad is scaled by 1000 and truncated to an int for display, so 0.0125 shows
 				// as "12".
 				Estatus.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().text = ((int)(IJ.DataBase[item.ID].Gravedad * 1000)).ToString();
-				Estatus.transform.GetChild(3).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = ((int)(IJ.DatosObjetos(index, tipos.Equipados).Gravedad * 1000)).ToString();
-				if (IJ.DataBase[item.ID].Gravedad > IJ.DatosObjetos(index, tipos.Equipados).Gravedad)
+				Estatus.transform.GetChild(3).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = ((int)(IJ.DatosObjetos(IndicePieza, tipos.Equipados).Gravedad * 1000)).ToString();
+				if (IJ.DataBase[item.ID].Gravedad > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Gravedad)
 				{
 					Estatus.transform.GetChild(3).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Gravedad < IJ.DatosObjetos(index, tipos.Equipados).Gravedad)
+				else if (IJ.DataBase[item.ID].Gravedad < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Gravedad)
 				{
 					Estatus.transform.GetChild(3).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Gravedad == IJ.DatosObjetos(index, tipos.Equipados).Gravedad)
+				else if (IJ.DataBase[item.ID].Gravedad == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Gravedad)
 				{
 					Estatus.transform.GetChild(3).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 				}
 				Estatus.transform.GetChild(4).transform.GetChild(0).GetComponent<Text>().text = (IJ.DataBase[item.ID].Consumo).ToString();
-				Estatus.transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(index, tipos.Equipados).Consumo).ToString();
-				if (IJ.DataBase[item.ID].Consumo > IJ.DatosObjetos(index, tipos.Equipados).Consumo)
+				Estatus.transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Consumo).ToString();
+				if (IJ.DataBase[item.ID].Consumo > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Consumo)
 				{
 					Estatus.transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(4).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Consumo < IJ.DatosObjetos(index, tipos.Equipados).Consumo)
+				else if (IJ.DataBase[item.ID].Consumo < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Consumo)
 				{
 					Estatus.transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(4).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Consumo == IJ.DatosObjetos(index, tipos.Equipados).Consumo)
+				else if (IJ.DataBase[item.ID].Consumo == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Consumo)
 				{
 					Estatus.transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(4).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 				}
 				Estatus.transform.GetChild(5).transform.GetChild(0).GetComponent<Text>().text = (IJ.DataBase[item.ID].Energia).ToString();
-				Estatus.transform.GetChild(5).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(index, tipos.Equipados).Energia).ToString();
-				if (IJ.DataBase[item.ID].Energia > IJ.DatosObjetos(index, tipos.Equipados).Energia)
+				Estatus.transform.GetChild(5).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Energia).ToString();
+				if (IJ.DataBase[item.ID].Energia > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Energia)
 				{
 					Estatus.transform.GetChild(5).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(5).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Energia < IJ.DatosObjetos(index, tipos.Equipados).Energia)
+				else if (IJ.DataBase[item.ID].Energia < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Energia)
 				{
 					Estatus.transform.GetChild(5).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(5).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Energia == IJ.DatosObjetos(index, tipos.Equipados).Energia)
+				else if (IJ.DataBase[item.ID].Energia == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Energia)
 				{
 					Estatus.transform.GetChild(5).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(5).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 				}
 				Estatus.transform.GetChild(6).transform.GetChild(0).GetComponent<Text>().text = (IJ.DataBase[item.ID].Recarga).ToString() + " X s";
-				Estatus.transform.GetChild(6).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(index, tipos.Equipados).Recarga).ToString() + " X s";
-				if (IJ.DataBase[item.ID].Recarga > IJ.DatosObjetos(index, tipos.Equipados).Recarga)
+				Estatus.transform.GetChild(6).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = (IJ.DatosObjetos(IndicePieza, tipos.Equipados).Recarga).ToString() + " X s";
+				if (IJ.DataBase[item.ID].Recarga > IJ.DatosObjetos(IndicePieza, tipos.Equipados).Recarga)
 				{
 					Estatus.transform.GetChild(6).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 					Estatus.transform.GetChild(6).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 				}
-				else if (IJ.DataBase[item.ID].Recarga < IJ.DatosObjetos(index, tipos.Equipados).Recarga)
+				else if (IJ.DataBase[item.ID].Recarga < IJ.DatosObjetos(IndicePieza, tipos.Equipados).Recarga)
 				{
 					Estatus.transform.GetChild(6).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.green;
 					Estatus.transform.GetChild(6).transform.GetChild(0).GetComponent<Text>().color = Color.red;
 				}
-				else if (IJ.DataBase[item.ID].Recarga == IJ.DatosObjetos(index, tipos.Equipados).Recarga)
+				else if (IJ.DataBase[item.ID].Recarga == IJ.DatosObjetos(IndicePieza, tipos.Equipados).Recarga)
 				{
 					Estatus.transform.GetChild(6).transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().color = Color.white;
 					Estatus.transform.GetChild(6).transform.GetChild(0).GetComponent<Text>().color = Color.white;
@@ -341,12 +341,12 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 					// language enum in the same order as Nombre.
 					if (Inventario.Instance.DataBase[item.ID].Espera - Inventario.Instance.Estatus.Espera > 0)
 					{
-						string[] Letras = { "Segundos", "Seconds", "Secondes", "Sekunden", "Secondi" };
-						Inventario.Instance.ConsumibleEstatus.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = (Inventario.Instance.DataBase[item.ID].Espera - Inventario.Instance.Estatus.Espera).ToString() + " " + Letras[((int)Inventario.Instance.Idioma)];
+						string[] Segundos = { "Segundos", "Seconds", "Secondes", "Sekunden", "Secondi" };
+						Inventario.Instance.ConsumibleEstatus.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = (Inventario.Instance.DataBase[item.ID].Espera - Inventario.Instance.Estatus.Espera).ToString() + " " + Segundos[((int)Inventario.Instance.Idioma)];
 					}
 					else {
-						string[] Letras = { "Instantáneo", "Instant", "Instant", "Augenblick", "Istante" };
-						Inventario.Instance.ConsumibleEstatus.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = Letras[((int)Inventario.Instance.Idioma)];
+						string[] Instantáneo = { "Instantáneo", "Instant", "Instant", "Augenblick", "Istante" };
+						Inventario.Instance.ConsumibleEstatus.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = Instantáneo[((int)Inventario.Instance.Idioma)];
 					}
 					if (Inventario.Instance.DataBase[item.ID].Consumo - Inventario.Instance.Estatus.Consumo > 0)
 					{
@@ -476,7 +476,7 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 				}
 				else if (eventData.pointerDrag.GetComponent<Equipados>() != null)
 				{
-					Equipados E = eventData.pointerDrag.GetComponent<Equipados>();
+					Equipados Equipado = eventData.pointerDrag.GetComponent<Equipados>();
 					// ComprobarEspacio returns -1 when there is no free space, and then nothing
 					// happens, so the piece stays equipped.
 					int Espacio = IJ.ComprobarEspacio();
@@ -484,8 +484,8 @@ public class Slots : MonoBehaviour,  IBeginDragHandler ,IDragHandler, IEndDragHa
 					{
 						// The copy is made before BorrarObjeto clears the equipped entry, since
 						// reading it afterwards would return the emptied slot.
-						IJ.RecuperarEquipo(Espacio, new Item(IJ.DatosObjetos(E.ID, tipos.Equipados)));
-						IJ.BorrarObjeto(E.ID, tipos.Equipados, IJ.DatosObjetos(E.ID, tipos.Equipados).Pieza);
+						IJ.RecuperarEquipo(Espacio, new Item(IJ.DatosObjetos(Equipado.ID, tipos.Equipados)));
+						IJ.BorrarObjeto(Equipado.ID, tipos.Equipados, IJ.DatosObjetos(Equipado.ID, tipos.Equipados).Pieza);
 						// Stats are recalculated after the piece is removed, and only then saved,
 						// so the stored state matches the new equipment.
 						IJ.ActualizarStatus();

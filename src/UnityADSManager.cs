@@ -56,22 +56,22 @@ public class UnityADSManager : MonoBehaviour
         Objetos.Clear();
         for (int a = 0; a < Inventario.Instance.DataBase.Count; a++)
         {
-            Drop Drop = new Drop();
-            Drop.ID = a; //id del objeto
-            Drop.Nombre = Inventario.Instance.DataBase[a].Nombre[0];//nombre del objeto
+            Drop Regalo = new Drop();
+            Regalo.ID = a; //id del objeto
+            Regalo.Nombre = Inventario.Instance.DataBase[a].Nombre[0];//nombre del objeto
 
-            Drop.Probabilidad = 50 - (5 * Inventario.Instance.DataBase[a].Calidad); 
-            if (Inventario.Instance.DataBase[a].Tipo == 0) // exepcion si el objeto es un material
+            Regalo.Probabilidad = 50 - (5 * Inventario.Instance.DataBase[a].Calidad); 
+            if (Inventario.Instance.DataBase[a].Tipo == tipos.Pieza) // exepcion si el objeto es una pieza
             {
-                Drop.Cantidad = 0;
+                Regalo.Cantidad = 0;
             }
             else
             {
-                Drop.Cantidad = 5 - Inventario.Instance.DataBase[a].Calidad;
+                Regalo.Cantidad = 5 - Inventario.Instance.DataBase[a].Calidad;
             }
 
 
-            Objetos.Add(Drop);
+            Objetos.Add(Regalo);
         }
     }
     public void cerrar()
@@ -90,8 +90,7 @@ public class UnityADSManager : MonoBehaviour
     public void MostrarADS()
     {
         ShowOptions options;
-        Scene CurrentAct = SceneManager.GetActiveScene();
-        if (CurrentAct.buildIndex == 0)
+        if (SceneManager.GetActiveScene().buildIndex == 0)
         {
             IJ.Cerrar();
         }
@@ -150,9 +149,9 @@ public class UnityADSManager : MonoBehaviour
                 case 4:
 
                     //Dinero
-                    int RConpensa = UnityEngine.Random.Range(5, 20) * 50;
+                    int CantidadMonedas = UnityEngine.Random.Range(5, 20) * 50;
                     // Coins come from Range(5, 20) * 50, which is 250 to 950 in steps of 50.
-                    DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarDinero(RConpensa, 189007);
+                    DataManager.GameLogic.GoogleManager.Instance.Progress.CambiarDinero(CantidadMonedas, 189007);
                     if (ObjetoRecivido.Objeto.transform.GetChild(1).gameObject.activeSelf)
                     {
                         ObjetoRecivido.Objeto.transform.GetChild(1).gameObject.SetActive(false);
@@ -164,10 +163,10 @@ public class UnityADSManager : MonoBehaviour
                     }
                     ObjetoRecivido.Objeto.GetComponent<Image>().sprite = Dinero;
                     Premio.color = Color.white;
-                    string[] ID = { " Monedas", " Coins", " Pièces", " Münzen", " Monete" };
+                    string[] TextoMonedas = { " Monedas", " Coins", " Pièces", " Münzen", " Monete" };
                     // The language index picks from the suffixes in array order, so Idioma must
                     // stay below 5.
-                    Premio.text = RConpensa + ID[((int)Inventario.Instance.Idioma)];
+                    Premio.text = CantidadMonedas + TextoMonedas[((int)Inventario.Instance.Idioma)];
                     
                     transform.GetChild(0).gameObject.SetActive(true);
                     Comtrol.clip = PremioAudio;
@@ -326,10 +325,9 @@ public class UnityADSManager : MonoBehaviour
     /// <summary>
     /// "a#b#c" gives three entries, and an empty string gives one empty entry.
     /// </summary>
-    public string[] StringArraySplit(string d)//sirve para sacar arreglos de strings desde firebase
+    public string[] StringArraySplit(string datos)//sirve para sacar arreglos de strings desde firebase
     {
-        string[] Respuesta = d.Split('#');
-        return Respuesta;
+        return datos.Split('#');
     }
     /// <summary>
     /// Any exception from the DNS lookup counts as offline. The lookup blocks until it returns.
@@ -338,9 +336,7 @@ public class UnityADSManager : MonoBehaviour
     {
         try
         {
-            System.Net.IPHostEntry
-            i = System.Net.Dns.GetHostEntry("www.google.com");
-            Debug.Log(i.ToString());
+            Debug.Log(System.Net.Dns.GetHostEntry("www.google.com").ToString());
             return true;
         }
         catch
