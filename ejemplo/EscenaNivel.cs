@@ -151,7 +151,7 @@ public static class EscenaNivel
 		// Creams: a centre block, two hits in its middle.
 		gm.cremas = new int[64];
 		for (int x = 2; x < 6; x++)
-			for (int y = 2; y < 6; y++) gm.cremas[x + y * 8] = x > 2 && x < 5 && y > 2 && y < 5 ? 2 : 1;
+			for (int y = 2; y < 6; y++) gm.cremas[x + y * gm.boardWidth] = x > 2 && x < 5 && y > 2 && y < 5 ? 2 : 1;
 		GameObject crema = O("Crema");
 		C<DesactivarCremas>(crema);
 		gm.cremaPrefab = Anfitrion.Prefab(crema);

@@ -166,20 +166,19 @@ public class BarManager : MonoBehaviour
     public string StringBarrasValoresActuales(BarManager[] Barras)
     {
         // Needs at least one bar; an empty array throws. Example: 10 and 20.5 give "10&20.5".
-        string Barra0 = (Barras[0].ValorActual).ToString();
+        string Valores = (Barras[0].ValorActual).ToString();
         for (int i = 1; i < Barras.Length; i++)
         {
-            Barra0 = Barra0 + "&" + (Barras[i].ValorActual).ToString();
+            Valores = Valores + "&" + (Barras[i].ValorActual).ToString();
         }
 
-        return Barra0;
+        return Valores;
 
     }
 
     public string StringBarraValorActual()
     {
-        string Barra0 = (ValorActual).ToString();
-        return Barra0;
+        return (ValorActual).ToString();
 
     }
 

@@ -57,10 +57,10 @@ public class CaramelosCongelantes : MonoBehaviour {
 
     void Crear()
     {
-        // ProbabilidadCongelar is a percentage. 25 gives x = 4, so about one candy in four
-        // survives. 30 truncates to x = 3.
-        int x = (int)(1 / ((double)WC.ProbabilidadCongelar / 100));
-        if (UnityEngine.Random.Range(0, x) != 0)
+        // ProbabilidadCongelar is a percentage. 25 gives rango = 4, so about one candy in four
+        // survives. 30 truncates to rango = 3.
+        int rango = (int)(1 / ((double)WC.ProbabilidadCongelar / 100));
+        if (UnityEngine.Random.Range(0, rango) != 0)
         {
             Destroy(gameObject);
         }

@@ -26,20 +26,20 @@ public class Drop
 	}
 	public string DropString()
 	{
-		string t=ID.ToString();
-		t+="&"+Cantidad;
-		t+="&"+Probabilidad;
-		return t;
+		string datos=ID.ToString();
+		datos+="&"+Cantidad;
+		datos+="&"+Probabilidad;
+		return datos;
 	}
 	/// <summary>
 	/// Reverses DropString: fields are split on '&amp;' in the order ID, Cantidad, Probabilidad.
 	/// </summary>
 	public void StringDatos(string d)
 	{
-		string[] S=d.Split('&');
-		ID=System.Convert.ToInt32(S[0]);
-		Cantidad=System.Convert.ToInt32(S[1]);
-		Probabilidad=float.Parse(S[2]);
+		string[] campos=d.Split('&');
+		ID=System.Convert.ToInt32(campos[0]);
+		Cantidad=System.Convert.ToInt32(campos[1]);
+		Probabilidad=float.Parse(campos[2]);
 	}
 }
 public class DropManager : MonoBehaviour {

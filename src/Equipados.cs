@@ -107,9 +107,9 @@ public class Equipados : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHa
 		}
 		Slots slot=eventData.pointerDrag.GetComponent<Slots>();
 		// Copy taken before BorrarObjeto, so the data survives the removal and is then equipped.
-		Item tmp=new Item(IJ.DatosObjetos(slot.ID,slot.Tipo));
+		Item copia=new Item(IJ.DatosObjetos(slot.ID,slot.Tipo));
 		IJ.BorrarObjeto(slot.ID,tipos.Pieza,Equipado.Pieza);
-		IJ.Equipar(tmp);
+		IJ.Equipar(copia);
 	}
 
 	void EfectoCalidad()

@@ -6,8 +6,8 @@ public class NoMoreMoves : MonoBehaviour
     void Start()
     {
         // Doubles X and Y from the current scale and keeps Z.
-        Vector3 temporal = Vector3.Scale(gameObject.transform.localScale, new Vector3 (2f, 2f, 1f));
+        Vector3 escalaFinal = Vector3.Scale(gameObject.transform.localScale, new Vector3 (2f, 2f, 1f));
         // Grows over half a second and bounces at the end.
-        LeanTween.scale(gameObject, temporal, .5f).setEase(LeanTweenType.easeOutBounce);
+        LeanTween.scale(gameObject, escalaFinal, .5f).setEase(LeanTweenType.easeOutBounce);
     }
 }

@@ -38,10 +38,10 @@ public class PanelTracker : MonoBehaviour
     void OnEnable()
     {
         // OnMouseUpAsButton fires only on a collider, so one is added if missing.
-        BoxCollider b = gameObject.GetComponent<BoxCollider>();
-        if (b == null)
+        BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>();
+        if (boxCollider == null)
         {
-            b = gameObject.AddComponent<BoxCollider>();
+            boxCollider = gameObject.AddComponent<BoxCollider>();
         }
 
         switch (gm.boardType)
@@ -55,7 +55,7 @@ public class PanelTracker : MonoBehaviour
                 JMFUtils.autoScaleHexagon(gameObject);
                 break;
         }
-        b.center = new Vector3(0, 0, 10f + gm.size);
+        boxCollider.center = new Vector3(0, 0, 10f + gm.size);
     }
 
     /// <summary>

@@ -53,10 +53,10 @@ public class UIManager: MonoBehaviour,IDropHandler
     {
         if (eventData.pointerDrag.GetComponent<BotonConsumible>() != null)
         {
-            BotonConsumible Objeto = eventData.pointerDrag.GetComponent<BotonConsumible>();
+            BotonConsumible Boton = eventData.pointerDrag.GetComponent<BotonConsumible>();
             // Dropping a consumable here replaces its slot with a fresh Item, which empties the
             // slot.
-            Objeto.IJ.AsignarConsumible(Objeto.ID, new Item());
+            Boton.IJ.AsignarConsumible(Boton.ID, new Item());
             Debug.Log("borrado");
         }
     }

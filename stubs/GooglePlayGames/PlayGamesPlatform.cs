@@ -45,10 +45,9 @@ namespace GooglePlayGames
         {
             string archivo = ArchivoTablero(id);
             if (!File.Exists(archivo)) return new List<Puntaje>();
-            List<Puntaje> lista = File.ReadAllLines(archivo).Select(l => l.Split('\t'))
+            return File.ReadAllLines(archivo).Select(l => l.Split('\t'))
                 .Select(c => new Puntaje { userID = c[0], value = long.Parse(c[1]) })
                 .OrderByDescending(p => p.value).ToList();
-            return lista;
         }
 
         // Keeps each player's best score.
