@@ -216,12 +216,12 @@ public class Correo
 
     public void StringDatos( string d)
     {
-        var D = d.Split('&');
-        Recibido = DateTime.Parse(D[0]);
-        TiempoLimite = float.Parse(D[1]);
+        var campos = d.Split('&');
+        Recibido = DateTime.Parse(campos[0]);
+        TiempoLimite = float.Parse(campos[1]);
         // Regalo is stored by enum name, so renaming a TipoRegalo member breaks mail saved before.
-        Regalo =(TipoRegalo) Enum.Parse(typeof(TipoRegalo),D[2]);
-        IDObjeto = Convert.ToInt32(D[3]);
-        Cantidad = Convert.ToInt32(D[4]);
+        Regalo =(TipoRegalo) Enum.Parse(typeof(TipoRegalo),campos[2]);
+        IDObjeto = Convert.ToInt32(campos[3]);
+        Cantidad = Convert.ToInt32(campos[4]);
     }
 }

@@ -36,7 +36,7 @@ public class AdminEventos : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        ActualizarDialogoso();
+        ActualizarDialogos();
 
         ActivarEventoAutomatico();
 
@@ -170,7 +170,7 @@ public class AdminEventos : MonoBehaviour {
         }
     }
 
-    void ActualizarDialogoso()
+    void ActualizarDialogos()
     {
         // While a dialogue is open the wait is held at 1. Once it closes, a 1 second wait starts,
         // and ContadorActivado keeps it to one wait at a time.

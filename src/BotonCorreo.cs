@@ -45,7 +45,7 @@ public class BotonCorreo : MonoBehaviour
         }
         // Despite its name, this only writes the expiry countdown; it does not delete anything.
         BorrarCorreo();
-        ACtualizarUI();
+        ActualizarUI();
     }
 
     public void Asignar(int slot, AdminCorreo ac, Inventario ij, Conversaciones cj)
@@ -75,7 +75,7 @@ public class BotonCorreo : MonoBehaviour
         }
     }
 
-    private void ACtualizarUI()
+    private void ActualizarUI()
     {
         switch (correo.Regalo)
         {

@@ -93,10 +93,10 @@ public class DropManager : MonoBehaviour {
 		{
 			for(int i=0;i<MaxDrop;i++)
 			{
-				// One-in-a chances: Probabilidad 25 gives a=4 and a 1 in 4 roll; at 100, a=1 and
-				// the drop always lands. The int cast truncates, so 30 gives a=3 (about 33%).
-				int a=(int)(1.0/((double)Items[i].Probabilidad/100.0));
-				if(Random.Range(0,a)==0)
+				// One-in-rango chances: Probabilidad 25 gives rango=4 and a 1 in 4 roll; at 100, rango=1 and
+				// the drop always lands. The int cast truncates, so 30 gives rango=3 (about 33%).
+				int rango=(int)(1.0/(Items[i].Probabilidad/100.0));
+				if(Random.Range(0,rango)==0)
 				{
 
 					// A zero Cantidad still adds the item, passing 0, and shows its slot without a

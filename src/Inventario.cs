@@ -494,7 +494,7 @@ public class Inventario : MonoBehaviour
 		this.DesactivarMapa();
 		this.ActualizarImagen();
 		this.BotonesFisicos();
-		this.ACtualizarUIPuntuacion();
+		this.ActualizarUIPuntuacion();
 		this.CalificarJuego();
 		this.DesactivarDialogos();
 		// The status panel is shown exactly when the item detail panel is hidden.
@@ -521,7 +521,7 @@ public class Inventario : MonoBehaviour
 			}
 		}
 	}
-	private void ACtualizarUIPuntuacion()
+	private void ActualizarUIPuntuacion()
 	{
 		if (this.MenuNivel.activeSelf)
 		{

@@ -1900,7 +1900,7 @@ public class WinningConditions : MonoBehaviour
 			}
 		}
 	}
-	void ActualisarBarraEnergia()
+	void ActualizarBarraEnergia()
 	{
 		if (IJ != null)
 		{
@@ -2259,7 +2259,7 @@ public class WinningConditions : MonoBehaviour
         EstadoJuego();
         ActualizarDatos();
 		CrearObjeto();
-		ActualisarBarraEnergia();
+		ActualizarBarraEnergia();
 		ActivarEspeciales();
 		ActualizarAparecer();
         CompartirAutomatico();
